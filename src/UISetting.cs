@@ -1,0 +1,108 @@
+using UnityEngine;
+
+public class UISetting : UIBase<UISetting> {
+	private UISettingComponent mComponent;
+	private Popup mPopup;
+	
+	protected override void InitComponent() {
+        mComponent = gameObject.GetComponent<UISettingComponent>();
+        mPopup = gameObject.GetComponent<Popup>();
+        mPopup.Open();
+
+        UIButtonExt.SetCallback(mComponent.ButtonClose, OnClose);
+        UIButtonExt.SetCallback(mComponent.ButtonRestore, OnRestore);
+
+        UIToggleExt.SetCallback(mComponent.ToggleAudios[0], OnMusic);
+        UIToggleExt.SetCallback(mComponent.ToggleAudios[1], OnSound);
+        UIToggleExt.SetCallback(mComponent.ToggleAudios[2], OnVoice);
+
+        for (int i = 0; i < mComponent.ToggleLanguages.Length; i++) {
+            UIToggleExt.SetCallback(mComponent.ToggleLanguages[i], OnLanguage);
+        }
+        // China builds hide the language choice and shift the audio block to fill the space.
+        if (GameData.IsChinaVersion) {
+            mComponent.UILanguage.SetActive(false);
+            mComponent.UIAudio.transform.localPosition = new Vector3(-135, 0, 0);
+        }
+        mComponent.UIConfig.transform.localPosition = Vector3.zero;
+        mComponent.UIRestore.SetActive(false);
+	}
+
+	protected override void InitData() {
+        // Second argument false avoids firing the change callbacks while restoring saved state.
+        mComponent.ToggleAudios[0].Set(GameData.Setting.MuteMusic, false);
+        mComponent.ToggleAudios[1].Set(GameData.Setting.MuteSound, false);
+        mComponent.ToggleAudios[2].Set(GameData.Setting.MuteVoice, false);
+        // Uses the enum's hash code as its integer value, so ToggleLanguages order must match
+        // ELanguage order.
+        mComponent.ToggleLanguages[GameData.Setting.Language.GetHashCode()].Set(true, false);
+	}
+
+    protected override void OnShow() {
+        // Mask appears after a short delay, presumably letting the popup open first; OnClose hides
+        // it before closing.
+        Invoke("showMask", 0.2f);
+    }
+
+    private void showMask() {
+        mComponent.Mask.SetActive(true);
+    }
+
+	public void OnClose() {
+        mComponent.Mask.SetActive(false);
+        mPopup.Close();
+	}
+
+	public void OnRestore() {
+	}
+
+	public void OnMusic() {
+		Singleton<AudioMgr>.Get.Mute(EAudioType.Music, mComponent.ToggleAudios[0].value);
+	}
+
+	public void OnSound() {
+		Singleton<AudioMgr>.Get.Mute(EAudioType.Sound, mComponent.ToggleAudios[1].value);
+	}
+
+	public void OnVoice() {
+		Singleton<AudioMgr>.Get.Mute(EAudioType.Voice, mComponent.ToggleAudios[2].value);
+	}
+
+	/// <summary>
+	/// Radio-group toggles call this for both the toggle turning off and the one turning on; only
+	/// the active one is applied.
+	/// </summary>
+	public void OnLanguage() {
+        if (GameData.IsChinaVersion) {
+            return;
+        }
+        for (int i = 0; i < mComponent.ToggleLanguages.Length; i++) {
+            if (mComponent.ToggleLanguages[i].value) {
+                GameData.Setting.Language = (ELanguage) i;
+                // Saved as the index so the next launch restores the same language.
+                PlayerPrefs.SetInt(ESave.Language.ToString(), i);
+
+                SGU.RunExtMethod("changeLanguage", GameData.Setting.LanguageValue);
+                InitDefaultText(gameObject);
+                // The menu is refreshed unconditionally; other screens only if currently visible.
+                UIBase<UIMenu>.Get.InitDefaultText(UIBase<UIMenu>.Get.gameObject);
+                if (UIBase<UILobby>.Visible) {
+                    UIBase<UILobby>.Get.InitDefaultText(UIBase<UILobby>.Get.gameObject);
+                }
+                if (UIBase<UIGames>.Visible) {
+                    UIBase<UIGames>.Get.InitDefaultText(UIBase<UIGames>.Get.gameObject);
+                }
+                if (UIBase<UITutorial>.Visible) {
+                    UIBase<UITutorial>.Get.InitDefaultText(UIBase<UITutorial>.Get.gameObject);
+                }
+                if (UIBase<UIGameAndVideo>.Visible) {
+                    UIBase<UIGameAndVideo>.Get.InitDefaultText(UIBase<UIGameAndVideo>.Get.gameObject);
+                    UIBase<UIGameAndVideo>.Get.RefreshUI();
+                }
+                // Queued voice lines are cleared since they were in the old language.
+                Singleton<AudioMgr>.Get.ClearVoice();
+                break;
+            }
+        }
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class VideoChannelComponent : MonoBehaviour
+{
+	public UIButton ButtonChannel;
+	public UILabel LabelChannelName;
+}
