@@ -1,0 +1,6 @@
+public enum EAudioType
+{
+    Music,
+    Sound,
+    Voice
+}

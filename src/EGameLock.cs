@@ -1,0 +1,8 @@
+public enum EGameLock
+{
+    Play,
+    Login,
+    Coin,
+    Quest,
+    Pay
+}

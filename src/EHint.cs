@@ -1,0 +1,5 @@
+public enum EHint
+{
+    Normal,
+    Warn
+}

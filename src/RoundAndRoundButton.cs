@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RoundAndRoundButton : MonoBehaviour
+{
+    public UIDragDropItem DragDropItem;
+    public UISprite SpriteItem;
+}

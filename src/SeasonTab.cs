@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SeasonTab : MonoBehaviour
+{
+    public UILabel LabelName;
+    public UIToggle ToggleTab;
+}

@@ -1,0 +1,5 @@
+public class TChannelData
+{
+    public int ID;
+    public string Name;
+}

@@ -1,0 +1,10 @@
+public class TLastScene
+{
+    public bool IsVideo;
+    public int StageID;
+
+    public TLastScene(bool isVideo)
+    {
+        IsVideo = isVideo;
+    }
+}

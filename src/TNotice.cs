@@ -1,0 +1,4 @@
+public class TNotice
+{
+    public string Text = string.Empty;
+}

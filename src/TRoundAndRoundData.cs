@@ -1,0 +1,6 @@
+public class TRoundAndRoundData
+{
+    public int ID;
+    public string Name;
+    public int PicQuality;
+}

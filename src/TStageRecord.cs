@@ -1,0 +1,4 @@
+public class TStageRecord
+{
+    public bool Open;
+}

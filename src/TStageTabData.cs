@@ -1,0 +1,4 @@
+public class TStageTabData
+{
+    public string Name;
+}

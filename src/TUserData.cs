@@ -1,0 +1,5 @@
+public class TUserData
+{
+    public string FileName;
+    public bool IsDownloadDone;
+}

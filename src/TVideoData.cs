@@ -1,0 +1,7 @@
+public class TVideoData
+{
+    public int ID;
+    public string VideoID;
+    public int Title;
+    public string FileName;
+}

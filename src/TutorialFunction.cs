@@ -1,0 +1,9 @@
+public class TutorialFunction
+{
+    public static TutorialFunction Get { get; } = new TutorialFunction();
+
+    public bool IsTutorial
+    {
+        get { return false; }
+    }
+}

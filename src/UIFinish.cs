@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UIFinish : UIBase<UIFinish>
+{
+    public void Close()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UILobby : UIBase<UILobby>
+{
+    public void OnGameAndVideo()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+public class UIMenuAnimation
+{
+    public enum ERes
+    {
+        Gold,
+        Silver
+    }
+}

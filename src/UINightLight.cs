@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UINightLight : UIGameBase<UINightLight>
+{
+    public void OnDanceEnd()
+    {
+    }
+}

@@ -1,0 +1,3 @@
+public class UIQuacksApples : UIGameBase<UIQuacksApples>
+{
+}

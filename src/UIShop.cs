@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UIShop : UIBase<UIShop>
+{
+    public void OnClose()
+    {
+    }
+}

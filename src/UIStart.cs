@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIStart : UIBase<UIStart>
+{
+    public EventDelegate.Callback OnAninationFinish;
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class UIVideo : UIBase<UIVideo>
+{
+    public void OnClose()
+    {
+    }
+    public void Stop()
+    {
+    }
+    public void Play()
+    {
+    }
+}

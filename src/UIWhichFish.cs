@@ -1,0 +1,3 @@
+public class UIWhichFish : UIGameBase<UIWhichFish>
+{
+}

@@ -1,0 +1,69 @@
+// Stand-in for Unity's audio and animation components: they keep state only (no device or renderer here).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        double mStart;
+        bool mPlaying;
+
+        public AudioClip clip { get; set; }
+        public bool loop { get; set; }
+        public float volume { get; set; } = 1f;
+
+        public bool isPlaying
+        {
+            get { return mPlaying && (loop || Time.sTime < mStart + clip.length); }
+        }
+
+        public void Play()
+        {
+            mStart = Time.sTime;
+            mPlaying = true;
+        }
+
+        public void Stop()
+        {
+            mPlaying = false;
+        }
+    }
+
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, int> mIntegers = new Dictionary<string, int>();
+
+        public string State { get; private set; }
+
+        public void CrossFade(string stateName, float normalizedTransitionDuration)
+        {
+            State = stateName;
+        }
+
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            State = stateName;
+        }
+
+        public void SetInteger(string name, int value)
+        {
+            mIntegers[name] = value;
+        }
+
+        public int GetInteger(string name)
+        {
+            return mIntegers.TryGetValue(name, out int v) ? v : 0;
+        }
+    }
+
+    public class SpriteRenderer : Component
+    {
+    }
+
+    public abstract class StateMachineBehaviour : Object
+    {
+        public virtual void OnStateMachineEnter(Animator animator, int stateMachinePathHash)
+        {
+        }
+    }
+}
