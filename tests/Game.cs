@@ -21,7 +21,12 @@ public class Game : IDisposable
         EngineLoop.Reset();
         Dir = Path.Combine(Path.GetTempPath(), "games-test", Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Dir, "app"));
+        SGUINotification.Get.SetNotification(null, null);
+        UIParentalLock.Visible = false;
+        UIUserCenter.Visible = false;
         SGSDKData.isInit = false;
+        SGSDKData.IsChinaVersion = false;
+        Platform.IsUseAQY = false;
         SGSDKData.isLogin = false;
         SGSDKData.KidName = null;
         SGSDKData.KidFace = null;
