@@ -54,13 +54,13 @@ public class DragDropPuzzle : UIDragDropItem {
     protected override void OnDragDropRelease(GameObject surface) {
 
         base.OnDragDropRelease(surface);
-        if (surface != null) {
-            DragDropScale ddsParent = surface.GetComponent<DragDropScale>();
+        {
+            DragDropScale ddsParent = surface != null ? surface.GetComponent<DragDropScale>() : null;
 
             // Dropping onto another piece is resolved to the DragDropScale of that piece's
             // container. A piece in the tray uses its scroll view's parent, and a piece on the
             // board uses its own parent.
-            if (surface.name.Contains("PuzzleCell")) {
+            if (surface != null && surface.name.Contains("PuzzleCell")) {
 
                 DragDropPuzzle itemParent = surface.GetComponent<DragDropPuzzle>();
                 if (itemParent != null) {

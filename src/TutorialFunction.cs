@@ -4,6 +4,6 @@ public class TutorialFunction
 
     public bool IsTutorial
     {
-        get { return false; }
+        get { return UITutorial.Visible; }
     }
 }

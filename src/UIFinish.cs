@@ -4,5 +4,6 @@ public class UIFinish : UIBase<UIFinish>
 {
     public void Close()
     {
+        Visible = false;
     }
 }

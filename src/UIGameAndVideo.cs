@@ -21,6 +21,19 @@ public class UIGameAndVideo : UIBase<UIGameAndVideo>
 		mComponent.ButtonGame.SetCallback(() => OnGame());
 		mComponent.ButtonParentCenter.SetCallback(() => OnParentCenter());
 
+		for (int i = 0; i < GameData.ChannelListData.Length; ++i) {
+			int listNo = GameData.ChannelListData[i].ID;
+			GameObject go = Instantiate(Resources.Load(mPathSubVideoChannel) as GameObject);
+			go.name = "VideoChannel" + listNo;
+			go.transform.SetParent(mComponent.HomeGroup.transform);
+			VideoChannelComponent channel = go.GetComponent<VideoChannelComponent>();
+			seasonNameList.Add(channel.LabelChannelName);
+			channel.ButtonChannel.SetCallback(() => {
+				if (!TutorialFunction.Get.IsTutorial)
+					StartCoroutine(WaitToggleChange(listNo));
+			});
+		}
+
 		RefreshUI();
 	}
 

@@ -1,10 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// A mini-game screen: back leaves it hidden for a quick return and opens the games screen.
+/// A mini-game screen: its ButtonBack (and the back key) leaves it hidden for a quick return and opens the games
+/// screen.
 /// </summary>
 public class UIGameBase<T> : UIBase<T> where T : UIGameBase<T>
 {
+    protected override void InitComponent()
+    {
+        UIButtonExt.SetCallback(transform.Find("ButtonBack").GetComponent<UIButton>(), OnBack);
+    }
+
     public void OnBack()
     {
         Singleton<UI2D>.Get.TempUI = this;

@@ -81,6 +81,7 @@ public class UIGames : UIBase<UIGames>
         for (int i = 0; i < GameData.StageTabeData.Length; i++)
         {
             GameObject go = GameObject.Instantiate(mTabToggle);
+            go.name = "Tab" + i;
             go.transform.SetParent(mComponent.GridTab.transform);
             go.transform.localScale = Vector3.one;
 
@@ -92,6 +93,10 @@ public class UIGames : UIBase<UIGames>
             tab.ToggleTab.SetCallback(this, "OnTab", k);
             mTabList.Add(tab);
         }
+
+        GameObject cell = GameObject.Instantiate(mGameCellPrefab);
+        cell.transform.SetParent(mComponent.ScrollViewSmall.transform);
+        mGameSmallFrams = cell.GetComponent<UIGamesBigCell>().CreateGameFrames(MAX_CELL_GAMES);
 
         init();
     }
@@ -128,6 +133,7 @@ public class UIGames : UIBase<UIGames>
             }
 
             mGameBigFrams[i].LabelDescription.text = TextConst.S(mNowStageData[i].Description);
+            mGameSmallFrams[i].LabelName.text = mGameBigFrams[i].LabelName.text;
         }
     }
 
@@ -259,9 +265,21 @@ public class UIGames : UIBase<UIGames>
     void initFrameData()
     {
         mIDToIndex.Clear();
+        for (int i = 0; i < MAX_CELL_GAMES; i++)
+        {
+            mGameSmallFrams[i].gameObject.SetActive(i < mNowStageData.Count);
+        }
+
         for (int i = 0; i < mNowStageData.Count; i++)
         {
             int id = mNowStageData[i].ID;
+            mGameBigFrams[i].name = "Game" + id;
+            mGameSmallFrams[i].name = mGameBigFrams[i].name;
+            mGameSmallFrams[i].SpriteThumbnail.spriteName = mNowStageData[i].Thumbnail;
+            mGameSmallFrams[i].LabelName.text = TextConst.S(mNowStageData[i].Title);
+            mGameSmallFrams[i].ButtonSilver.SetCallback(this, "OnSilver", id);
+            mGameSmallFrams[i].ButtonGold.SetCallback(this, "OnGold", id);
+            mGameSmallFrams[i].ButtonGold.gameObject.SetActive(mNowStageData[i].Gold > 0);
 
             mGameBigFrams[i].ButtonPlay.SetCallback(this, "OnGames", id);
             mGameBigFrams[i].ButtonLock.SetCallback(this, "OnLock", id);
@@ -801,6 +819,8 @@ public class UIGames : UIBase<UIGames>
                     tmpFrame.LockKind = EGameLock.Play;
                 }
             }
+
+            mGameSmallFrams[i].LockKind = tmpFrame.LockKind;
         }
     }
     #endregion

@@ -70,7 +70,7 @@ public class UIGamesBigFrame : MonoBehaviour
                     break;
 
                 case EGameLock.Coin:
-                    GameObjectCoinGroup.SetActive(false);
+                    GameObjectCoinGroup.SetActive(true);
                     ButtonLock.gameObject.SetActive(false);
                     ButtonPlay.gameObject.SetActive(false);
                     ButtonPlay.gameObject.SetActive(true);
@@ -104,6 +104,7 @@ public class UIGamesBigFrame : MonoBehaviour
 
                 default:
                     ButtonPlay.gameObject.SetActive(true);
+                    ButtonPlay.SetSprite(PLAY_SPRITENAME);
                     GameObjectCoinGroup.SetActive(false);
                     ButtonLock.gameObject.SetActive(false);
                     break;

@@ -1,4 +1,4 @@
-using UnityEngine;
+using System;
 
 public class UIMemoryGame : UIGameBase<UIMemoryGame>
 {
@@ -9,7 +9,15 @@ public class UIMemoryGame : UIGameBase<UIMemoryGame>
         Hard
     }
 
+    /// <summary>
+    /// Shows the screen with the board named after the level.
+    /// </summary>
     public void Play(EMemoryLevel level)
     {
+        Visible = true;
+        foreach (EMemoryLevel board in Enum.GetValues(typeof(EMemoryLevel)))
+        {
+            transform.Find(board.ToString()).gameObject.SetActive(board == level);
+        }
     }
 }

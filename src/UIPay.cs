@@ -100,6 +100,7 @@ public class UIPay : UIBase<UIPay> {
                 mComponent.TransformLine[0].gameObject.SetActive(false);
             }
             else {
+                mComponent.ToggleProducts[1].Set(true, false);
                 OnProduct(1);
                 mComponent.WidgetBackground.bottomAnchor.target = mComponent.TransformLine[1];
                 mComponent.TransformLine[1].gameObject.SetActive(false);

@@ -23,6 +23,7 @@ public class UIRoundAndRound : UIBase<UIRoundAndRound> {
         mComponent = gameObject.GetComponent<UIRoundAndRoundComponent>();
         UIButtonExt.SetCallback(mComponent.ButtonBack, OnBack);
         UIButtonExt.SetCallback(mComponent.ButtonSkip, OnSkip);
+        UIButtonExt.SetCallback(mComponent.ButtonRestart, OnRestart);
         UIButtonExt.SetCallback(mComponent.ButtonBirdIntro, OnBirdIntro);
         UIButtonExt.SetCallback(mComponent.ButtonDandelionIntro, OnDandelionIntro);
         UIButtonExt.SetCallback(mComponent.ButtonButterflyIntro, OnButterflyIntro);
@@ -92,6 +93,7 @@ public class UIRoundAndRound : UIBase<UIRoundAndRound> {
     }
 
     private void doIntro() {
+        mGameStatus = EGameStatus.Intro;
         mComponent.IntroGroup.SetActive(true); 
         mComponent.GameGroup.SetActive(false);
     }
@@ -280,6 +282,9 @@ public class UIRoundAndRound : UIBase<UIRoundAndRound> {
             // Doubles the pixel-perfect size; MakePixelPerfect must run first so localSize holds
             // the sprite's native dimensions.
             mButtonList[i].SpriteItem.SetDimensions((int) mButtonList[i].SpriteItem.localSize.x * 2, (int) mButtonList[i].SpriteItem.localSize.y * 2);
+        }
+        for (int i = quality; i < mButtonList.Count; ++i) {
+            mButtonList[i].gameObject.SetActive(false);
         }
     }
 

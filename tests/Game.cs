@@ -35,6 +35,7 @@ public class Game : IDisposable
         int port = ((IPEndPoint)l.LocalEndpoint).Port;
         l.Stop();
         FileMgr.URL = "http://localhost:" + port + "/";
+        YoutubePlayer.Host = FileMgr.URL;
         if (tutorialDone)
         {
             for (int i = 0; i < 3; i++)

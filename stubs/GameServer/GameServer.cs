@@ -21,6 +21,7 @@ namespace GameServerStub
         private JObject mRecords;
         private Thread mThread;
         private int mStatus;
+        private volatile bool mStopped;
 
         public GameServer(int port, string dataDir)
         {
@@ -39,6 +40,7 @@ namespace GameServerStub
 
         public void Stop()
         {
+            mStopped = true;
             mListener.Close();
             mThread.Join();
         }
@@ -52,7 +54,7 @@ namespace GameServerStub
                 {
                     context = mListener.GetContext();
                 }
-                catch (Exception) when (!mListener.IsListening)
+                catch (Exception) when (mStopped)
                 {
                     return;
                 }
@@ -71,8 +73,15 @@ namespace GameServerStub
                 }
                 context.Response.StatusCode = mStatus;
                 context.Response.ContentType = "text/plain; charset=utf-8";
-                context.Response.OutputStream.Write(body);
-                context.Response.Close();
+                context.Response.ContentLength64 = body.Length;
+                try
+                {
+                    context.Response.OutputStream.Write(body);
+                    context.Response.Close();
+                }
+                catch (HttpListenerException)
+                {
+                }
             }
         }
 

@@ -1,4 +1,5 @@
-// Stand-in for Unity's WWW and WWWForm: real HTTP, done synchronously so runs stay deterministic.
+// Stand-in for Unity's WWW and WWWForm: real HTTP to this machine, done synchronously so runs stay deterministic;
+// other hosts answer as if the device were offline (no network here).
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -41,6 +42,11 @@ namespace UnityEngine
         public WWW(string url, WWWForm form)
         {
             this.url = url;
+            if (!new Uri(url).IsLoopback)
+            {
+                error = "No network to " + url;
+                return;
+            }
             try
             {
                 HttpResponseMessage response = form == null
