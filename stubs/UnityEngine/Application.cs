@@ -99,11 +99,6 @@ namespace UnityEngine
             Console.Error.WriteLine(message);
         }
 
-        public static void LogWarning(object message)
-        {
-            Console.Error.WriteLine("warning: " + message);
-        }
-
         public static void LogError(object message)
         {
             Console.Error.WriteLine("error: " + message);

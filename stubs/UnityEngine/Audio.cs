@@ -1,6 +1,4 @@
 // Stand-in for Unity's audio and animation components: they keep state only (no device or renderer here).
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -31,8 +29,6 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, int> mIntegers = new Dictionary<string, int>();
-
         public string State { get; private set; }
 
         public void CrossFade(string stateName, float normalizedTransitionDuration)
@@ -47,12 +43,6 @@ namespace UnityEngine
 
         public void SetInteger(string name, int value)
         {
-            mIntegers[name] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            return mIntegers.TryGetValue(name, out int v) ? v : 0;
         }
     }
 

@@ -10,7 +10,6 @@ namespace UnityEngine
         internal bool mActive = true;
         internal bool mWasActive;
         internal bool mBuilding;
-        internal string mPrefabPath;
 
         public Transform transform { get; private set; }
 

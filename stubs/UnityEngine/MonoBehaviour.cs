@@ -25,12 +25,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            routine.mDone = true;
-            mCoroutines.Remove(routine);
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in mCoroutines)
@@ -53,11 +47,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             mInvokes.RemoveAll(i => i.Key == methodName);
-        }
-
-        public void CancelInvoke()
-        {
-            mInvokes.Clear();
         }
     }
 }

@@ -57,10 +57,6 @@ namespace UnityEngine
             {
                 return Prefab.Instantiate(go);
             }
-            if (original is Component c)
-            {
-                return Prefab.Instantiate(c.gameObject).GetComponent(c.GetType());
-            }
             return original;
         }
 

@@ -24,11 +24,6 @@ namespace UnityEngine
             }
         }
 
-        public static bool HasKey(string key)
-        {
-            return values.ContainsKey(key);
-        }
-
         public static int GetInt(string key, int defaultValue = 0)
         {
             return values.TryGetValue(key, out string v) ? int.Parse(v) : defaultValue;
@@ -47,12 +42,6 @@ namespace UnityEngine
         public static void SetString(string key, string value)
         {
             values[key] = value;
-            Save();
-        }
-
-        public static void DeleteKey(string key)
-        {
-            values.Remove(key);
             Save();
         }
 
