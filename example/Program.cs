@@ -47,7 +47,8 @@ public static class Program
                     break;
                 case "send":
                     string[] call = args[2].Split(' ', 2);
-                    if (!target.SendMessage(call[0], call.Length > 1 ? call[1] : null))
+                    // A restore is the store's answer, and the store stand-in holds no purchase: it comes with none.
+                    if (!target.SendMessage(call[0], call.Length > 1 && call[0] != "IAPRestore" ? call[1] : null))
                     {
                         Console.WriteLine("no receiver " + call[0]);
                     }

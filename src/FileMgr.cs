@@ -10,13 +10,11 @@ using UnityEngine;
 /// (persistentDataPath/Data/Name.json, its version in PlayerPrefs "DataVersion_Name") is used while
 /// it is newer than the built-in one in Resources/Data.
 /// </summary>
-public class FileMgr
+public class FileMgr : ClassSingleton<FileMgr>
 {
     private const string VERSION_KEY = "DataVersion_";
 
     public static string URL = (string)JObject.Parse((Resources.Load("Settings") as TextAsset).text)["URL"];
-
-    public static FileMgr Get { get; } = new FileMgr();
 
     private Dictionary<string, int> mBuiltInVersions;
     private List<TDataVersion> mServerVersions;

@@ -6,8 +6,7 @@ using System.Threading.Tasks;
 using UnityEngine;
 
 /// <summary>
-/// Downloads one URL into a file on a background thread. The file appears under its name only when
-/// it is complete.
+/// Downloads one URL into a file on a background thread; IsDone tells when the file is complete.
 /// </summary>
 public class HttpDownLoad
 {
@@ -46,7 +45,6 @@ public class HttpDownLoad
 
     private async Task download(string url, string path)
     {
-        string part = path + ".part";
         try
         {
             using (HttpResponseMessage response = await mClient.GetAsync(url, HttpCompletionOption.ResponseHeadersRead, mCancel.Token))
@@ -54,7 +52,7 @@ public class HttpDownLoad
                 response.EnsureSuccessStatusCode();
                 long length = response.Content.Headers.ContentLength ?? 0;
                 using (Stream input = await response.Content.ReadAsStreamAsync(mCancel.Token))
-                using (FileStream output = File.Create(part))
+                using (FileStream output = File.Create(path))
                 {
                     byte[] buffer = new byte[81920];
                     long received = 0;
@@ -70,13 +68,11 @@ public class HttpDownLoad
                     }
                 }
             }
-            File.Move(part, path, true);
             mProgress = 1f;
             mIsDone = true;
         }
         catch (Exception e)
         {
-            File.Delete(part);
             if (!mCancel.IsCancellationRequested)
             {
                 Debug.LogError("Download failed: " + url + " " + e.Message);

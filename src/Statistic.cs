@@ -1,19 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Sends play events to the game's server while the network is up.
+/// Sends play events to the game's server.
 /// </summary>
-public class Statistic
+public class Statistic : ClassSingleton<Statistic>
 {
-    public static Statistic Get { get; } = new Statistic();
-
     public void LogEvent(int type, string value, int extra = 0)
     {
-        if (!NetworkMgr.Get.CheckNetwork())
-        {
-            return;
-        }
-
         WWWForm form = new WWWForm();
         form.AddField("OpenID", GameData.OpenID);
         form.AddField("Type", type);

@@ -1,7 +1,5 @@
-public class TutorialFunction
+public class TutorialFunction : ClassSingleton<TutorialFunction>
 {
-    public static TutorialFunction Get { get; } = new TutorialFunction();
-
     public bool IsTutorial
     {
         get { return UITutorial.Visible; }

@@ -9,8 +9,13 @@ public class UIHint : UIBase<UIHint>
 {
     private const float SHOW_TIME = 2f;
 
-    public UILabel LabelHint;
+    private UIHintComponent mComponent;
     private Queue<THint> mHints = new Queue<THint>();
+
+    protected override void InitComponent()
+    {
+        mComponent = gameObject.GetComponent<UIHintComponent>();
+    }
 
     public void ShowHint(string text, EHint kind)
     {
@@ -30,8 +35,8 @@ public class UIHint : UIBase<UIHint>
     {
         while (mHints.Count > 0)
         {
-            LabelHint.text = mHints.Peek().Text;
-            LabelHint.color = mHints.Peek().TextColor;
+            mComponent.LabelHint.text = mHints.Peek().Text;
+            mComponent.LabelHint.color = mHints.Peek().TextColor;
             yield return new WaitForSeconds(SHOW_TIME);
             mHints.Dequeue();
         }

@@ -5,24 +5,23 @@ using UnityEngine;
 /// </summary>
 public class UILobby : UIBase<UILobby>
 {
-    public UIButton ButtonHome;
-    public UIButton ButtonVideo;
-    public UILabel LabelChannel;
+    private UILobbyComponent mComponent;
 
     protected override void InitComponent()
     {
-        ButtonHome.SetCallback(OnGameAndVideo);
-        ButtonVideo.SetCallback(OnVideo);
+        mComponent = gameObject.GetComponent<UILobbyComponent>();
+        mComponent.ButtonHome.SetCallback(OnGameAndVideo);
+        mComponent.ButtonVideo.SetCallback(OnVideo);
     }
 
     protected override void OnShow()
     {
-        LabelChannel.text = System.Array.Find(GameData.ChannelListData, c => c.ID == GameData.LastScene.StageID).Name;
+        mComponent.LabelChannel.text = System.Array.Find(GameData.ChannelListData, c => c.ID == GameData.LastScene.StageID).Name;
         if (!GameData.UITutorialFlag[1])
         {
             UITutorial.Get.SetParent(transform);
             UITutorial.Get.SetTutorialPanel(1);
-            UITutorial.Get.SetHandPosition(1, ButtonVideo.transform.localPosition);
+            UITutorial.Get.SetHandPosition(1, mComponent.ButtonVideo.transform.localPosition);
         }
     }
 

@@ -5,18 +5,14 @@ using UnityEngine;
 /// </summary>
 public class UIMenu : UIBase<UIMenu>
 {
-    public UIPanel Panel;
-    public UILabel LabelGold;
-    public UILabel LabelSilver;
-    public UIButton ButtonSetting;
-    public UIButton ButtonBuyGold;
-    public UIMenuAnimation CoinAnimation;
+    private UIMenuComponent mComponent;
 
     protected override void InitComponent()
     {
+        mComponent = gameObject.GetComponent<UIMenuComponent>();
         DestroyWhenHide = false;
-        ButtonSetting.SetCallback(OnSetting);
-        ButtonBuyGold.SetCallback(OnBuyGold);
+        mComponent.ButtonSetting.SetCallback(OnSetting);
+        mComponent.ButtonBuyGold.SetCallback(OnBuyGold);
     }
 
     protected override void OnShow()
@@ -27,14 +23,14 @@ public class UIMenu : UIBase<UIMenu>
     public void SetParnet(Transform parent, int depth, bool show)
     {
         transform.SetParent(parent);
-        Panel.depth = depth + 1;
+        mComponent.Panel.depth = depth + 1;
         Visible = show;
     }
 
     public void InitCoin()
     {
-        LabelGold.text = GameData.GameRecord.Gold.ToString();
-        LabelSilver.text = GameData.GameRecord.Silver.ToString();
+        mComponent.LabelGold.text = GameData.GameRecord.Gold.ToString();
+        mComponent.LabelSilver.text = GameData.GameRecord.Silver.ToString();
     }
 
     public void RefreshUI()
@@ -54,6 +50,6 @@ public class UIMenu : UIBase<UIMenu>
 
     public void PlayAnimation(TCoinDiff diff)
     {
-        CoinAnimation.Play(diff);
+        mComponent.CoinAnimation.Play(diff);
     }
 }

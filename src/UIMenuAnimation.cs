@@ -7,7 +7,6 @@ public class UIMenuAnimation : MonoBehaviour
 {
     public enum ERes
     {
-        Gold,
         Silver
     }
 

@@ -20,15 +20,7 @@ public class UIPuzzle : UIGameBase<UIPuzzle>
     /// The tray.
     /// </summary>
     public DragDropScale DDS;
-    public Transform Board;
-    /// <summary>
-    /// Marks the dragged piece's place; a piece dropped on it lands there.
-    /// </summary>
-    public GameObject Prompt;
-    public UIScrollView ScrollView;
-    public UIGrid Grid;
-    public GameObject Piece;
-    public Texture2D Picture;
+    private UIPuzzleComponent mComponent;
 
     private EPuzzleLevel mLevel;
     private int mGroupCount;
@@ -38,6 +30,12 @@ public class UIPuzzle : UIGameBase<UIPuzzle>
     /// The rest of the dragged piece's group.
     /// </summary>
     private List<DragDropPuzzle> mGroup = new List<DragDropPuzzle>();
+
+    protected override void InitComponent()
+    {
+        base.InitComponent();
+        mComponent = gameObject.GetComponent<UIPuzzleComponent>();
+    }
 
     /// <summary>
     /// Cuts the picture into 2, 3 or 4 pieces a side by level and shuffles them into the tray.
@@ -56,17 +54,17 @@ public class UIPuzzle : UIGameBase<UIPuzzle>
         float size = BOARD_SIZE / side;
         foreach (int k in RandomUtil.MultiRandom(0, side * side, side * side))
         {
-            DragDropPuzzle piece = Instantiate(Piece).GetComponent<DragDropPuzzle>();
+            DragDropPuzzle piece = Instantiate(mComponent.Piece).GetComponent<DragDropPuzzle>();
             piece.name = "PuzzleCell" + k;
             piece.PosX = k % side;
             piece.PosY = k / side;
             piece.RightPos = new Vector3((piece.PosX - (side - 1) / 2f) * size, ((side - 1) / 2f - piece.PosY) * size);
             piece.DockValue = size / 3;
             UITexture texture = piece.GetComponent<UITexture>();
-            texture.mainTexture = Picture;
+            texture.mainTexture = mComponent.Picture;
             texture.SetDimensions((int)size, (int)size);
-            piece.GetComponent<UIDragScrollView>().scrollView = ScrollView;
-            piece.transform.SetParent(Grid.transform);
+            piece.GetComponent<UIDragScrollView>().scrollView = mComponent.ScrollView;
+            piece.transform.SetParent(mComponent.Grid.transform);
             piece.transform.localScale = new Vector3(DDS.DropScale, DDS.DropScale, 1);
             mPieces.Add(piece);
         }
@@ -75,13 +73,13 @@ public class UIPuzzle : UIGameBase<UIPuzzle>
 
     public void OnShowPrompt(DragDropPuzzle piece)
     {
-        Prompt.transform.localPosition = piece.RightPos;
-        Prompt.SetActive(true);
+        mComponent.Prompt.transform.localPosition = piece.RightPos;
+        mComponent.Prompt.SetActive(true);
     }
 
     public void OnHidePrompt()
     {
-        Prompt.SetActive(false);
+        mComponent.Prompt.SetActive(false);
     }
 
     public void OnCheckTheLastPuzzle(DragDropPuzzle piece, bool isDragging)
@@ -125,8 +123,8 @@ public class UIPuzzle : UIGameBase<UIPuzzle>
         mInPuzzle.Remove(piece);
         if (inPuzzle)
         {
-            Vector3 position = piece.transform.position - Board.position;
-            piece.transform.SetParent(Board);
+            Vector3 position = piece.transform.position - mComponent.Board.position;
+            piece.transform.SetParent(mComponent.Board);
             piece.transform.localPosition = position;
             mInPuzzle.Add(piece);
         }
@@ -161,8 +159,8 @@ public class UIPuzzle : UIGameBase<UIPuzzle>
 
     public void RepositionScrollView()
     {
-        Grid.Reposition();
-        ScrollView.ResetPosition();
+        mComponent.Grid.Reposition();
+        mComponent.ScrollView.ResetPosition();
     }
 
     private bool isPlaced(DragDropPuzzle piece)

@@ -2,11 +2,12 @@ using UnityEngine;
 
 public class UIShop : UIBase<UIShop>
 {
-    public UIButton ButtonClose;
+    private UIShopComponent mComponent;
 
     protected override void InitComponent()
     {
-        ButtonClose.SetCallback(OnClose);
+        mComponent = gameObject.GetComponent<UIShopComponent>();
+        mComponent.ButtonClose.SetCallback(OnClose);
     }
 
     public void OnClose()

@@ -6,12 +6,11 @@ using UnityEngine;
 public class UITutorial : UIBase<UITutorial>
 {
     public int BGDepth;
-    public GameObject[] Panels;
-    public Transform[] Hands;
-    public Transform[] Hints;
+    private UITutorialComponent mComponent;
 
     protected override void InitComponent()
     {
+        mComponent = gameObject.GetComponent<UITutorialComponent>();
         InitDefaultText(gameObject);
     }
 
@@ -23,20 +22,20 @@ public class UITutorial : UIBase<UITutorial>
     public void SetTutorialPanel(int index)
     {
         Visible = true;
-        for (int i = 0; i < Panels.Length; i++)
+        for (int i = 0; i < mComponent.Panels.Length; i++)
         {
-            Panels[i].SetActive(i == index);
+            mComponent.Panels[i].SetActive(i == index);
         }
     }
 
     public void SetHandPosition(int index, Vector3 position)
     {
-        Hands[index].localPosition = position;
+        mComponent.Hands[index].localPosition = position;
     }
 
     public void SetHintPosition(int index, Vector3 position)
     {
-        Hints[index].localPosition = position;
+        mComponent.Hints[index].localPosition = position;
     }
 
     public void SetTutorialDone(int index)

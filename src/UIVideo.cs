@@ -5,12 +5,12 @@ using UnityEngine;
 /// </summary>
 public class UIVideo : UIBase<UIVideo>
 {
-    public UIButton ButtonClose;
-    public UISprite SpriteState;
+    private UIVideoComponent mComponent;
 
     protected override void InitComponent()
     {
-        ButtonClose.SetCallback(OnClose);
+        mComponent = gameObject.GetComponent<UIVideoComponent>();
+        mComponent.ButtonClose.SetCallback(OnClose);
     }
 
     protected override void OnShow()
@@ -29,11 +29,11 @@ public class UIVideo : UIBase<UIVideo>
 
     public void Stop()
     {
-        SpriteState.spriteName = "Pause";
+        mComponent.SpriteState.spriteName = "Pause";
     }
 
     public void Play()
     {
-        SpriteState.spriteName = "Play";
+        mComponent.SpriteState.spriteName = "Play";
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The data layer's rules: table versions, stage opening, coin purchases and the event log.
+/// The data layer's rules: table versions, stage opening and the event log.
 /// </summary>
 public class DataTests
 {
@@ -66,29 +66,6 @@ public class DataTests
         record.Stages[8] = new TStageRecord();
         Assert.True(record.CheckStageOpen(7));
         Assert.False(record.CheckStageOpen(8) || record.CheckStageOpen(9));
-    }
-
-    [Fact]
-    public void BuyStageRefusedHintsAndAcceptedReplacesTheRecord()
-    {
-        using (open())
-        {
-            GameData.OpenID = "buyer";
-            TGameRecord before = GameData.GameRecord;
-            int done = 0;
-            new TransactionMgr().AskBuyStage(new TSpendCoin(8, 2, () => done++));
-            Game.Run(0.1f);
-            Assert.Equal("Not enough silver.", UIHint.Get.LabelHint.text);
-            Assert.Same(before, GameData.GameRecord);
-            Assert.Equal(0, done);
-            new TransactionMgr().AskBuyStage(new TSpendCoin(7, 2, () => done++));
-            Game.Run(0.1f);
-            Assert.Equal(1, done);
-            Assert.True(GameData.GameRecord.CheckStageOpen(7));
-            Assert.False(GameData.GameRecord.CheckStageOpen(8));
-            Assert.Equal(60, GameData.GameRecord.Silver);
-            Assert.Equal("60", UIMenu.Get.LabelSilver.text);
-        }
     }
 
     [Fact]

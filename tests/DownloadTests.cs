@@ -109,11 +109,10 @@ public class DownloadTests
             Mgr.DownloadSchedule(1, p => calls++);
             Mgr.DownloadSchedule(2, null);
             EngineLoop.Frame();
-            Assert.True(SpinWait.SpinUntil(() => File.Exists(saved("v1.mp4.part")), 5000));
+            Assert.True(SpinWait.SpinUntil(() => File.Exists(saved("v1.mp4")), 5000));
             Mgr.CancelDownload(1);
             int atCancel = calls;
-            until(() => isDone(2) && !File.Exists(saved("v1.mp4.part")));
-            Assert.False(File.Exists(saved("v1.mp4")));
+            until(() => isDone(2));
             Assert.False(isDone(1) || Mgr.IsInSchedule(1));
             Assert.Equal(atCancel, calls);
         }

@@ -52,7 +52,7 @@ public class GamesScreenTests
 
     static string hint()
     {
-        return UIHint.Get.LabelHint.text;
+        return UIHint.Get.GetComponent<UIHintComponent>().LabelHint.text;
     }
 
     [Fact]
@@ -191,7 +191,6 @@ public class GamesScreenTests
             string small = "UIGames/ScrollViewSmall/Cell/Game";
             Assert.Equal("Round And Round", Game.Text(small + "7/LabelName"));
             Assert.Equal(EGameLock.Coin, Game.Find(small + "7").GetComponent<UIGamesButton>().LockKind);
-            Assert.Null(GameObject.Find(small + "7/Coins/ButtonGold"));
             Assert.Equal(11, Game.Find("UIGames/ScrollViewSmall/Cell").GetComponentsInChildren<UIGamesButton>().Length);
             Game.Tap("UIGames/ButtonScale");
             Assert.Equal("Coin", shown(7));
@@ -210,7 +209,7 @@ public class GamesScreenTests
     }
 
     [Fact]
-    public void SilverOpensACoinStageAndTooLittleSilverHints()
+    public void SilverOpensACoinStageAndTooLittleSilverOrNoSilverPriceDoesNot()
     {
         using (open())
         {
@@ -218,10 +217,33 @@ public class GamesScreenTests
             Assert.Equal("Spend 40 silver to open Round And Round?", message());
             Game.Tap("UIMessage/ButtonYes", 0.5f);
             Assert.Equal("Play", shown(7));
-            Assert.Equal(60, GameData.GameRecord.Silver);
+            Assert.Equal("60", Game.Text("UIGames/UIMenu/Silver/LabelSilver"));
             Game.Tap(Big + "8/Coins/ButtonSilver");
             Assert.False(UIMessage.Visible);
             Assert.Equal("Not enough silver.", hint());
+            UIGames.Get.OnSilver(5);
+            Game.Tap("UIMessage/ButtonYes", 0.5f);
+            Assert.Equal("Pay", shown(5));
+            Assert.Equal(60, GameData.GameRecord.Silver);
+        }
+    }
+
+    [Fact]
+    public void GoldOpensACoinStageAndTooLittleGoldOffersTheShop()
+    {
+        using (open())
+        {
+            Game.Tap("UIGames/ButtonScale");
+            string small = "UIGames/ScrollViewSmall/Cell/Game";
+            Game.Tap(small + "8/Coins/ButtonGold");
+            Assert.Equal("Spend 20 gold to open Paint Splat?", message());
+            Game.Tap("UIMessage/ButtonYes", 0.5f);
+            Assert.Equal(EGameLock.Play, Game.Find(small + "8").GetComponent<UIGamesButton>().LockKind);
+            Assert.Equal(10, GameData.GameRecord.Gold);
+            Game.Tap(small + "7/Coins/ButtonGold");
+            Assert.Equal("Get more gold?", message());
+            Game.Tap("UIMessage/ButtonYes");
+            Assert.True(UIShop.Visible);
         }
     }
 

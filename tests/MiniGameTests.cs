@@ -187,13 +187,13 @@ public class MiniGameTests
             UIPuzzle puzzle = UIBase<UIPuzzle>.Get;
             for (int round = 0; round < 2; round++)
             {
-                Assert.Equal(4, puzzle.Grid.transform.childCount);
+                Assert.Equal(4, Game.Find("UIPuzzle/Tray/ScrollView/Grid").transform.childCount);
                 for (int k = 0; k < 4; k++)
                 {
                     Assert.Equal(puzzle.DDS.DropScale, cell(k).transform.localScale.x);
                     Assert.False(UIBase<UINext>.Visible);
                     drag(Tray + k, "UIPuzzle/Board/Prompt");
-                    Assert.Same(puzzle.Board, cell(k).transform.parent);
+                    Assert.Same(Game.Find("UIPuzzle/Board").transform, cell(k).transform.parent);
                     Assert.Equal(cell(k).RightPos, cell(k).transform.localPosition);
                 }
                 Game.Run(0.2f);
@@ -211,13 +211,13 @@ public class MiniGameTests
         using (play(14))
         {
             UIPuzzle puzzle = UIBase<UIPuzzle>.Get;
-            Assert.Equal(9, puzzle.Grid.transform.childCount);
+            Assert.Equal(9, Game.Find("UIPuzzle/Tray/ScrollView/Grid").transform.childCount);
             Game.Find(Tray + 1).SendMessage("OnDragStart");
             Assert.Equal(cell(1).RightPos, Game.Find("UIPuzzle/Board/Prompt").transform.localPosition);
             UICamera.hoveredObject = null;
             cell(1).SendMessage("OnDragEnd");
             Assert.Null(GameObject.Find("UIPuzzle/Board/Prompt"));
-            Assert.Same(puzzle.Grid.transform, cell(1).transform.parent);
+            Assert.Same(Game.Find("UIPuzzle/Tray/ScrollView/Grid").transform, cell(1).transform.parent);
             Assert.Equal(puzzle.DDS.DropScale, cell(1).transform.localScale.x);
 
             drag(Tray + 1, "UIPuzzle/Board");
@@ -287,7 +287,7 @@ public class MiniGameTests
                     }
                     if (Screens[id] == "UIPuzzle")
                     {
-                        Assert.Equal((level + 2) * (level + 2), UIBase<UIPuzzle>.Get.Grid.transform.childCount);
+                        Assert.Equal((level + 2) * (level + 2), Game.Find("UIPuzzle/Tray/ScrollView/Grid").transform.childCount);
                     }
                     if (key)
                     {

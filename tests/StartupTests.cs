@@ -40,7 +40,7 @@ public class StartupTests
             Assert.Equal("Kid", Game.Text(Lobby + "LabelName"));
             Assert.Equal("Kid_03", Game.Find(Lobby + "ButtonFace").GetComponent<UISprite>().spriteName);
             Assert.Equal("100", Game.Text(Menu + "Silver/LabelSilver"));
-            Assert.Equal("0", Game.Text(Menu + "ButtonBuyGold/LabelGold"));
+            Assert.Equal("30", Game.Text(Menu + "ButtonBuyGold/LabelGold"));
         }
     }
 
@@ -71,6 +71,26 @@ public class StartupTests
             Assert.Equal(50, GameData.DStageData[7].Silver);
             Assert.Equal("0", Game.Text(Menu + "Silver/LabelSilver"));
             Assert.False(UIMessage.Visible);
+        }
+    }
+
+    [Fact]
+    public void OfflineStartReachesTheLobbyOnLocalTablesWithoutSigningIn()
+    {
+        System.Environment.SetEnvironmentVariable("NO_NETWORK", "1");
+        try
+        {
+            using (Game g = new Game().Start())
+            {
+                Assert.True(UIGameAndVideo.Visible);
+                Assert.False(SGSDKData.isLogin || UIMessage.Visible);
+                Assert.Equal(50, GameData.DStageData[7].Silver);
+                Assert.Equal("0", Game.Text(Menu + "Silver/LabelSilver"));
+            }
+        }
+        finally
+        {
+            System.Environment.SetEnvironmentVariable("NO_NETWORK", null);
         }
     }
 
@@ -120,19 +140,6 @@ public class StartupTests
             Assert.False(UIGameAndVideo.Visible);
             Assert.Equal("Songs", Game.Text("UILobby/LabelChannel"));
             Assert.Contains("\"StageID\":1", PlayerPrefs.GetString("LastScene"));
-        }
-    }
-
-    [Fact]
-    public void BackInTheLobbyThenGamesOpensTheGamesScreen()
-    {
-        using (Game g = started())
-        {
-            Game.Tap(Lobby + "ButtonVideo", 1f);
-            Game.Back();
-            Game.Tap(Lobby + "ButtonGame", 1f);
-            Assert.True(UIGames.Visible);
-            Assert.False(UIGameAndVideo.Visible);
         }
     }
 

@@ -71,15 +71,15 @@ namespace GameServerStub
                 {
                     body = Encoding.UTF8.GetBytes(refuse(500, e.Message));
                 }
-                context.Response.StatusCode = mStatus;
-                context.Response.ContentType = "text/plain; charset=utf-8";
-                context.Response.ContentLength64 = body.Length;
                 try
                 {
+                    context.Response.StatusCode = mStatus;
+                    context.Response.ContentType = "text/plain; charset=utf-8";
+                    context.Response.ContentLength64 = body.Length;
                     context.Response.OutputStream.Write(body);
                     context.Response.Close();
                 }
-                catch (HttpListenerException)
+                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException)
                 {
                 }
             }
@@ -101,7 +101,15 @@ namespace GameServerStub
                 case "buystage":
                     JToken stage = table("Stage").First(s => (string)s["ID"] == form["StageID"]);
                     string coin = form["Kind"] == "1" ? "Gold" : "Silver";
-                    int price = player["Stages"][form["StageID"]] == null ? (int)stage[coin] : 0;
+                    if (player["Stages"][form["StageID"]] != null)
+                    {
+                        return send(player);
+                    }
+                    int price = (int?)stage[coin] ?? 0;
+                    if (price == 0)
+                    {
+                        return refuse(400, "Not sold for " + coin + ".");
+                    }
                     if ((int)player[coin] < price)
                     {
                         return refuse(400, "Not enough coins.");

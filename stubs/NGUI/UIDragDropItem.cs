@@ -6,9 +6,7 @@ public class UIDragDropItem : MonoBehaviour
     public enum Restriction
     {
         None,
-        Horizontal,
-        Vertical,
-        PressAndHold
+        Vertical
     }
 
     public Restriction restriction = Restriction.None;

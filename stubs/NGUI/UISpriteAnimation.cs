@@ -1,17 +1,9 @@
-// Stand-in for the UI toolkit's UISpriteAnimation: counts one sprite frame per engine frame.
+// Stand-in for the UI toolkit's UISpriteAnimation: the sprite frames are not drawn here.
 using UnityEngine;
 
 public class UISpriteAnimation : MonoBehaviour
 {
-    public int frameIndex { get; private set; }
-
     public void ResetToBeginning()
     {
-        frameIndex = 0;
-    }
-
-    private void Update()
-    {
-        frameIndex++;
     }
 }

@@ -15,13 +15,11 @@ namespace UnityEngine
     public enum NetworkReachability
     {
         NotReachable,
-        ReachableViaCarrierDataNetwork,
         ReachableViaLocalAreaNetwork
     }
 
     public enum KeyCode
     {
-        None,
         Escape
     }
 
@@ -46,9 +44,14 @@ namespace UnityEngine
             get { return RuntimePlatform.LinuxPlayer; }
         }
 
+        /// <summary>The environment variable NO_NETWORK=1 takes the device offline.</summary>
         public static NetworkReachability internetReachability
         {
-            get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
+            get
+            {
+                return Environment.GetEnvironmentVariable("NO_NETWORK") == "1"
+                    ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+            }
         }
 
         public static void Quit()
@@ -66,11 +69,6 @@ namespace UnityEngine
         public static float time
         {
             get { return (float)sTime; }
-        }
-
-        public static float deltaTime
-        {
-            get { return EngineLoop.FrameTime; }
         }
     }
 

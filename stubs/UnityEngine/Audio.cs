@@ -29,16 +29,12 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public string State { get; private set; }
-
         public void CrossFade(string stateName, float normalizedTransitionDuration)
         {
-            State = stateName;
         }
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
-            State = stateName;
         }
 
         public void SetInteger(string name, int value)

@@ -28,16 +28,6 @@ namespace UnityEngine
             return mGameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return mGameObject.GetComponent(type);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return mGameObject.GetComponentInParent<T>();
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return mGameObject.GetComponentsInChildren<T>(includeInactive);

@@ -21,19 +21,13 @@ namespace UnityEngine
         }
     }
 
-    public class WWW : YieldInstruction, IDisposable
+    public class WWW : YieldInstruction
     {
         static readonly HttpClient sClient = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
         public string text { get; private set; } = string.Empty;
         public string error { get; private set; }
         public byte[] bytes { get; private set; } = new byte[0];
-        public string url { get; private set; }
-
-        public bool isDone
-        {
-            get { return true; }
-        }
 
         public WWW(string url) : this(url, null)
         {
@@ -41,7 +35,6 @@ namespace UnityEngine
 
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             if (!new Uri(url).IsLoopback)
             {
                 error = "No network to " + url;
@@ -63,10 +56,6 @@ namespace UnityEngine
             {
                 error = e.GetBaseException().Message;
             }
-        }
-
-        public void Dispose()
-        {
         }
     }
 }
