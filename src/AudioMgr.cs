@@ -112,6 +112,7 @@ public class AudioMgr : Singleton<AudioMgr>
             volume = 0f;
         }
         DSound[name].volume = volume;
+        DSound[name].loop = false;
         DSound[name].Play();
         return DSound[name].clip.length;
     }
@@ -246,11 +247,15 @@ public class AudioMgr : Singleton<AudioMgr>
     }
 
     /// <summary>
-    /// Dropping the cached sources lets UnloadUnusedAssets free their clips, and the next PlayVoice
+    /// Destroying the cached sources lets UnloadUnusedAssets free their clips, and the next PlayVoice
     /// reloads in the current language.
     /// </summary>
     public void ClearVoice()
     {
+        foreach (KeyValuePair<string, AudioSource> voice in DVoice)
+        {
+            Destroy(voice.Value.gameObject);
+        }
         DVoice.Clear();
         Resources.UnloadUnusedAssets();
     }
@@ -280,6 +285,10 @@ public class AudioMgr : Singleton<AudioMgr>
                 NGUITools.soundVolume = value ? 0 : 1;
                 GameData.Setting.MuteSound = value;
                 PlayerPrefs.SetInt(ESave.MuteSound.ToString(), value ? 1 : 0);
+                foreach (KeyValuePair<string, AudioSource> sound in DSound)
+                {
+                    sound.Value.volume = value ? 0 : 1;
+                }
                 break;
             case EAudioType.Voice:
                 GameData.Setting.MuteVoice = value;

@@ -62,7 +62,7 @@ public class LobbyStart : MonoBehaviour, SGUCallbackEntity
 
 	}
 
-    void FixedUpdate()
+    void Update()
     {
         if (Input.GetKeyUp(KeyCode.Escape))
         {

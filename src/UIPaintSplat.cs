@@ -60,8 +60,8 @@ public class UIPaintSplat : UIBase<UIPaintSplat> {
 
         yield return new WaitForSeconds(sec);
         float time = Singleton<AudioMgr>.Get.PlayVoice("clicktube", "PaintSplat/");
-        // The goal appears after a second delay of the same length as the first.
-        StartCoroutine(waitGoalAnimation(sec));
+        // The goal appears once the second voice has played.
+        StartCoroutine(waitGoalAnimation(time));
     }
     private IEnumerator waitGoalAnimation(float sec) {
 

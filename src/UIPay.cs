@@ -75,6 +75,12 @@ public class UIPay : UIBase<UIPay> {
     }
     private void initToggle() {
 
+        // Options and lines hidden on an earlier showing are shown again.
+        mComponent.ToggleProducts[0].gameObject.SetActive(true);
+        mComponent.ToggleProducts[1].gameObject.SetActive(true);
+        for (int i = 0; i < mComponent.TransformLine.Length; i++) {
+            mComponent.TransformLine[i].gameObject.SetActive(true);
+        }
         if (mNowStage.Kind == 1) {
             mComponent.ToggleProducts[2].gameObject.SetActive(false);
             mComponent.ToggleProducts[3].gameObject.SetActive(false);
@@ -220,6 +226,7 @@ public class UIPay : UIBase<UIPay> {
 
         mNowStage = data;
         int shopID = mNowStage.ProductID;
+        mNowShop = null;
         if (GameData.DShopData.ContainsKey(shopID)) {
             mNowShop = GameData.DShopData[shopID];
         }

@@ -332,12 +332,14 @@ public class GamesScreenTests
         {
             Game.Tap("UIMenu/ButtonSetting", 0.5f);
             Assert.True(Game.Find("AudioMgr/GameSelect").GetComponent<AudioSource>().isPlaying);
+            Singleton<AudioMgr>.Get.PlaySoundLoop("woo1", "PaintSplat/");
             foreach (string t in new[] { "Music", "Sound", "Voice" })
             {
                 Game.Tap("UISetting/UIConfig/UIAudio/Toggle" + t);
             }
             Assert.False(Game.Find("AudioMgr/GameSelect").GetComponent<AudioSource>().isPlaying);
             Assert.Equal(0f, NGUITools.soundVolume);
+            Assert.Equal(0f, Game.Find("AudioMgr/woo1").GetComponent<AudioSource>().volume);
             Assert.True(GameData.Setting.MuteVoice);
             Game.Tap("UISetting/ButtonClose");
             Assert.False(UISetting.Visible);
@@ -361,7 +363,7 @@ public class GamesScreenTests
             Game.Tap("UISetting/UIConfig/UILanguage/CN");
             Assert.Equal("跳跳乐", Game.Text(Big + "1/LabelName"));
             Singleton<AudioMgr>.Get.PlayVoice("tutorial1", "Tutorial/");
-            Assert.Equal(2, Game.Find("AudioMgr").GetComponentsInChildren<AudioSource>().Count(a => a.name == "tutorial1"));
+            Assert.Equal(1, Game.Find("AudioMgr").GetComponentsInChildren<AudioSource>().Count(a => a.name == "tutorial1"));
         }
     }
 }

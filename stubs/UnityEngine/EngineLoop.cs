@@ -60,7 +60,6 @@ namespace UnityEngine
                     Call(mb, "Start", null);
                 }
             }
-            Broadcast(all, "FixedUpdate");
             Broadcast(all, "Update");
             foreach (MonoBehaviour mb in all)
             {
