@@ -17,9 +17,9 @@ public class UIGameAndVideo : UIBase<UIGameAndVideo>
 		DestroyWhenHide = false;
 		mComponent = gameObject.GetComponent<UIGameAndVideoComponent>();
 
-		mComponent.ButtonVideo.SetCallback(() => OnVideo());
-		mComponent.ButtonGame.SetCallback(() => OnGame());
-		mComponent.ButtonParentCenter.SetCallback(() => OnParentCenter());
+		mComponent.ButtonVideo.SetCallback(OnVideo);
+		mComponent.ButtonGame.SetCallback(OnGame);
+		mComponent.ButtonParentCenter.SetCallback(OnParentCenter);
 
 		for (int i = 0; i < GameData.ChannelListData.Length; ++i) {
 			int listNo = GameData.ChannelListData[i].ID;

@@ -8,7 +8,7 @@ public class UIGameBase<T> : UIBase<T> where T : UIGameBase<T>
 {
     protected override void InitComponent()
     {
-        UIButtonExt.SetCallback(transform.Find("ButtonBack").GetComponent<UIButton>(), OnBack);
+        transform.Find("ButtonBack").GetComponent<UIButton>().SetCallback(OnBack);
     }
 
     public void OnBack()

@@ -35,12 +35,12 @@ public class UIPaintSplat : UIBase<UIPaintSplat> {
     protected override void InitComponent() {
 
         mComponent = gameObject.GetComponent<UIPaintSplatComponent>();
-        UIButtonExt.SetCallback(mComponent.ButtonBack, OnBack);
-        UIButtonExt.SetCallback(mComponent.ButtonRestart, OnRestart);
+        mComponent.ButtonBack.SetCallback(OnBack);
+        mComponent.ButtonRestart.SetCallback(OnRestart);
         // The spray button shares the restart behaviour.
-        UIButtonExt.SetCallback(mComponent.ButtonSpray, OnRestart);
+        mComponent.ButtonSpray.SetCallback(OnRestart);
         for (int i = 0; i < mComponent.ButtonToothpastes.Length; i++) {
-            UIButtonExt.SetCallback(mComponent.ButtonToothpastes[i], this, "OnPressToothpaste", i);
+            mComponent.ButtonToothpastes[i].SetCallback(this, "OnPressToothpaste", i);
         }
 
         for (int i = 0; i < mTexturePaint.Length; i++) {

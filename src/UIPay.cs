@@ -22,12 +22,12 @@ public class UIPay : UIBase<UIPay> {
     protected override void InitComponent() {
 
         mComponent = gameObject.GetComponent<UIPayComponent>();
-        UIButtonExt.SetCallback(mComponent.ButtonSubmit, OnSubmit);
-        UIButtonExt.SetCallback(mComponent.ButtonOK, OnOk);
-        UIButtonExt.SetCallback(mComponent.ButtonCancel, OnCancel);
+        mComponent.ButtonSubmit.SetCallback(OnSubmit);
+        mComponent.ButtonOK.SetCallback(OnOk);
+        mComponent.ButtonCancel.SetCallback(OnCancel);
         for (int i = 0; i < mComponent.ToggleProducts.Length; i++) {
             int j = i;
-            UIButtonExt.SetCallback(mComponent.ToggleProducts[i].GetComponent<UIButton>(), this, "OnProduct", j);
+            mComponent.ToggleProducts[i].GetComponent<UIButton>().SetCallback(this, "OnProduct", j);
         }
         
         if (GameData.IsChinaVersion) {

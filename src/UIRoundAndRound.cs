@@ -21,16 +21,16 @@ public class UIRoundAndRound : UIBase<UIRoundAndRound> {
 
 	protected override void InitComponent() {
         mComponent = gameObject.GetComponent<UIRoundAndRoundComponent>();
-        UIButtonExt.SetCallback(mComponent.ButtonBack, OnBack);
-        UIButtonExt.SetCallback(mComponent.ButtonSkip, OnSkip);
-        UIButtonExt.SetCallback(mComponent.ButtonRestart, OnRestart);
-        UIButtonExt.SetCallback(mComponent.ButtonBirdIntro, OnBirdIntro);
-        UIButtonExt.SetCallback(mComponent.ButtonDandelionIntro, OnDandelionIntro);
-        UIButtonExt.SetCallback(mComponent.ButtonButterflyIntro, OnButterflyIntro);
-        UIButtonExt.SetCallback(mComponent.ButtonSunflowerIntro, OnSunflowerIntro);
-        UIButtonExt.SetCallback(mComponent.ButtonTurtleIntro, OnTurtleIntro);
-        UIButtonExt.SetCallback(mComponent.ButtonTreeIntro, OnTreeIntro);
-        UIButtonExt.SetCallback(mComponent.ButtonCherryIntro, OnCherryIntro);
+        mComponent.ButtonBack.SetCallback(OnBack);
+        mComponent.ButtonSkip.SetCallback(OnSkip);
+        mComponent.ButtonRestart.SetCallback(OnRestart);
+        mComponent.ButtonBirdIntro.SetCallback(OnBirdIntro);
+        mComponent.ButtonDandelionIntro.SetCallback(OnDandelionIntro);
+        mComponent.ButtonButterflyIntro.SetCallback(OnButterflyIntro);
+        mComponent.ButtonSunflowerIntro.SetCallback(OnSunflowerIntro);
+        mComponent.ButtonTurtleIntro.SetCallback(OnTurtleIntro);
+        mComponent.ButtonTreeIntro.SetCallback(OnTreeIntro);
+        mComponent.ButtonCherryIntro.SetCallback(OnCherryIntro);
 
         mComponent.MCBirdIntro.on_stop_play += onBirdIntroStop;
         mComponent.MCBirdIntro.setDefaultSequence(true);

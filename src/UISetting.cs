@@ -9,15 +9,15 @@ public class UISetting : UIBase<UISetting> {
         mPopup = gameObject.GetComponent<Popup>();
         mPopup.Open();
 
-        UIButtonExt.SetCallback(mComponent.ButtonClose, OnClose);
-        UIButtonExt.SetCallback(mComponent.ButtonRestore, OnRestore);
+        mComponent.ButtonClose.SetCallback(OnClose);
+        mComponent.ButtonRestore.SetCallback(OnRestore);
 
-        UIToggleExt.SetCallback(mComponent.ToggleAudios[0], OnMusic);
-        UIToggleExt.SetCallback(mComponent.ToggleAudios[1], OnSound);
-        UIToggleExt.SetCallback(mComponent.ToggleAudios[2], OnVoice);
+        mComponent.ToggleAudios[0].SetCallback(OnMusic);
+        mComponent.ToggleAudios[1].SetCallback(OnSound);
+        mComponent.ToggleAudios[2].SetCallback(OnVoice);
 
         for (int i = 0; i < mComponent.ToggleLanguages.Length; i++) {
-            UIToggleExt.SetCallback(mComponent.ToggleLanguages[i], OnLanguage);
+            mComponent.ToggleLanguages[i].SetCallback(OnLanguage);
         }
         // China builds hide the language choice and shift the audio block to fill the space.
         if (GameData.IsChinaVersion) {
