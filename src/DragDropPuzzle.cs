@@ -35,11 +35,11 @@ public class DragDropPuzzle : UIDragDropItem {
         if (mTrans.localScale.x != 1) {
             mTrans.localScale = Vector3.one;
         }
-        UIBase<UIPuzzle>.Get.OnShowPrompt(this);
+        UIPuzzle.Get.OnShowPrompt(this);
         base.OnDragDropStart();
         // This runs after base.OnDragDropStart so that UIPuzzle sees the piece already lifted.
-        UIBase<UIPuzzle>.Get.OnCheckTheLastPuzzle(this, true);
-        UIBase<UIPuzzle>.Get.OnCheckGroupPuzzleDrag(this, true);
+        UIPuzzle.Get.OnCheckTheLastPuzzle(this, true);
+        UIPuzzle.Get.OnCheckGroupPuzzleDrag(this, true);
     }
     protected override void OnDragDropMove(Vector2 delta) {
 
@@ -49,7 +49,7 @@ public class DragDropPuzzle : UIDragDropItem {
             return;
         }
 
-        UIBase<UIPuzzle>.Get.OnMovePuzzleGroup((Vector3)delta, this);
+        UIPuzzle.Get.OnMovePuzzleGroup((Vector3)delta, this);
     }
     protected override void OnDragDropRelease(GameObject surface) {
 
@@ -85,22 +85,22 @@ public class DragDropPuzzle : UIDragDropItem {
                     // movement.
                     restriction = Restriction.None;
                     IsInPuzzleArea = true;
-                    UIBase<UIPuzzle>.Get.AddInPuzzle(this, true);
-                    UIBase<UIPuzzle>.Get.CheckCorrectPos(this);
-                    UIBase<UIPuzzle>.Get.RepositionScrollView();
+                    UIPuzzle.Get.AddInPuzzle(this, true);
+                    UIPuzzle.Get.CheckCorrectPos(this);
+                    UIPuzzle.Get.RepositionScrollView();
                 }
                 else {
 
-                    Singleton<AudioMgr>.Get.PlaySound("click", "NightLight/");
+                    AudioMgr.Get.PlaySound("click", "NightLight/");
                     restriction = Restriction.Vertical;
                     IsInPuzzleArea = false;
-                    UIBase<UIPuzzle>.Get.AddInPuzzle(this, false);
+                    UIPuzzle.Get.AddInPuzzle(this, false);
                 }
             }
             else {
 
                 // 如果離開拼圖區
-                Singleton<AudioMgr>.Get.PlaySound("click", "NightLight/");
+                AudioMgr.Get.PlaySound("click", "NightLight/");
                 // With no target, a piece that was on the board stays there at scale 1. A piece
                 // from the tray returns to the tray at the tray's scale.
                 if (IsInPuzzleArea) {
@@ -109,23 +109,23 @@ public class DragDropPuzzle : UIDragDropItem {
                 }
                 else {
 
-                    mTrans.localScale = new Vector3(UIBase<UIPuzzle>.Get.DDS.DropScale, UIBase<UIPuzzle>.Get.DDS.DropScale);
-                    UIBase<UIPuzzle>.Get.RepositionScrollView();
+                    mTrans.localScale = new Vector3(UIPuzzle.Get.DDS.DropScale, UIPuzzle.Get.DDS.DropScale);
+                    UIPuzzle.Get.RepositionScrollView();
                     restriction = Restriction.Vertical;
                     IsInPuzzleArea = false;
-                    UIBase<UIPuzzle>.Get.AddInPuzzle(this, false);
+                    UIPuzzle.Get.AddInPuzzle(this, false);
                 }
             }
 
             // The position check runs again after the group update, so grouped pieces get tested
             // as well.
             if (IsInPuzzleArea) {
-                UIBase<UIPuzzle>.Get.OnCheckGroupPuzzleDrag(this, false);
-                UIBase<UIPuzzle>.Get.CheckCorrectPos(this);
+                UIPuzzle.Get.OnCheckGroupPuzzleDrag(this, false);
+                UIPuzzle.Get.CheckCorrectPos(this);
             }
 
-            UIBase<UIPuzzle>.Get.OnCheckTheLastPuzzle(this, false);
-            UIBase<UIPuzzle>.Get.OnHidePrompt();
+            UIPuzzle.Get.OnCheckTheLastPuzzle(this, false);
+            UIPuzzle.Get.OnHidePrompt();
         }
     }
 }

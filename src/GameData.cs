@@ -133,11 +133,11 @@ public static class GameData
         if (ok)
         {
             GameRecord = JsonConvertWrapper.DeserializeObject<TGameRecord>(www.text);
-            if (UIBase<UIGames>.Visible)
+            if (UIGames.Visible)
             {
-                UIBase<UIGames>.Get.SetButtonLock();
+                UIGames.Get.SetButtonLock();
             }
-            UIBase<UIPay>.Visible = false;
+            UIPay.Visible = false;
         }
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Opens stages with coins through the game's server.
 /// </summary>
-public class TransactionMgr
+public class TransactionMgr : ClassSingleton<TransactionMgr>
 {
     public void AskBuyStage(object param)
     {
@@ -20,12 +20,12 @@ public class TransactionMgr
         if (ok)
         {
             GameData.GameRecord = JsonConvertWrapper.DeserializeObject<TGameRecord>(www.text);
-            UIBase<UIMenu>.Get.RefreshUI();
+            UIMenu.Get.RefreshUI();
             spendCoin.OnDone();
         }
         else
         {
-            UIBase<UIHint>.Get.ShowHint(TextConst.S(1129), EHint.Warn);
+            UIHint.Get.ShowHint(TextConst.S(1129), EHint.Warn);
         }
     }
 }

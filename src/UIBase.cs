@@ -52,8 +52,8 @@ public class UIBase<T> : MonoBehaviour where T : UIBase<T>
 
     private static void create()
     {
-        GameObject go = Instantiate(Singleton<ResourceMgr>.Get.Load(typeof(T).Name));
-        go.transform.SetParent(Singleton<UI2D>.Get.transform);
+        GameObject go = Instantiate(ResourceMgr.Get.Load(typeof(T).Name));
+        go.transform.SetParent(UI2D.Get.transform);
         go.transform.localScale = Vector3.one;
         mInstance = go.GetComponent<T>();
         mInstance.InitComponent();
@@ -64,9 +64,9 @@ public class UIBase<T> : MonoBehaviour where T : UIBase<T>
         OnHide();
         if (StopVoicWhenHide)
         {
-            Singleton<AudioMgr>.Get.StopVoice();
+            AudioMgr.Get.StopVoice();
         }
-        if (DestroyWhenHide && Singleton<UI2D>.Get.TempUI != this)
+        if (DestroyWhenHide && UI2D.Get.TempUI != this)
         {
             Destroy(gameObject);
             mInstance = null;

@@ -62,7 +62,7 @@ public class UIGameAndVideo : UIBase<UIGameAndVideo>
 
 		InitDefaultText(gameObject);
 
-		Singleton<AudioMgr>.Get.PlayMusic(mComponent.BGM);
+		AudioMgr.Get.PlayMusic(mComponent.BGM);
 		UIMenu.Get.SetParnet(transform, mComponent.Panel.depth, true);
 
 		RefreshUI();
@@ -93,7 +93,7 @@ public class UIGameAndVideo : UIBase<UIGameAndVideo>
 		// own length. Setting the count to 5 stops the chain.
 		if (mTutorialCount < 0 || mTutorialCount > 4) return;
 		string name = string.Format("tutorial{0}", mTutorialCount+1);
-		float length = Singleton<AudioMgr>.Get.PlayVoice(name, "Tutorial/");
+		float length = AudioMgr.Get.PlayVoice(name, "Tutorial/");
 		mTutorialCount++;
 		Invoke("onTutorialVoice", length);
 	}
@@ -127,8 +127,8 @@ public class UIGameAndVideo : UIBase<UIGameAndVideo>
 			GameData.SaveLastScene ();
 		}
 
-		if (!Singleton<UI2D>.Get.IsEqualTempUI<UILobby>()) {
-			Singleton<UI2D>.Get.ReleaseTempUI ();
+		if (!UI2D.Get.IsEqualTempUI<UILobby>()) {
+			UI2D.Get.ReleaseTempUI ();
 		}
 		UILobby.Visible = true;
 
@@ -168,7 +168,7 @@ public class UIGameAndVideo : UIBase<UIGameAndVideo>
 		// 0 done.
 		if (TutorialFunction.Get.IsTutorial) {
 			mTutorialCount = 5;
-			Singleton<AudioMgr>.Get.StopVoice();
+			AudioMgr.Get.StopVoice();
 			if (IsInvoking("onTutorialVoice")) {
 				CancelInvoke("onTutorialVoice");
 			}

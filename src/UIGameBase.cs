@@ -13,8 +13,8 @@ public class UIGameBase<T> : UIBase<T> where T : UIGameBase<T>
 
     public void OnBack()
     {
-        Singleton<UI2D>.Get.TempUI = this;
+        UI2D.Get.TempUI = this;
         Visible = false;
-        UIBase<UIGames>.Visible = true;
+        UIGames.Visible = true;
     }
 }

@@ -143,9 +143,9 @@ public class UIGames : UIBase<UIGames>
     /// </summary>
     protected override void OnShow()
     {
-        Singleton<AudioMgr>.Get.PlayMusic(mComponent.BGM);
+        AudioMgr.Get.PlayMusic(mComponent.BGM);
 
-        UIBase<UIMenu>.Get.SetParnet(transform, mComponent.Panel.depth, true);
+        UIMenu.Get.SetParnet(transform, mComponent.Panel.depth, true);
 
         InitDefaultText(this.gameObject);
 
@@ -408,7 +408,7 @@ public class UIGames : UIBase<UIGames>
 
         if (!string.IsNullOrEmpty(prefabName))
         {
-            Singleton<ResourceMgr>.Get.LoadUI( prefabName, openGame );
+            ResourceMgr.Get.LoadUI( prefabName, openGame );
         }
     }
 
@@ -424,68 +424,68 @@ public class UIGames : UIBase<UIGames>
             switch( selectGameID )
             {
                 case 1:
-                    UIBase<UIHopToIt>.Visible = true;
+                    UIHopToIt.Visible = true;
 
                     break;
                 case 2:
-                    UIBase<UIWhichFish>.Visible = true;
+                    UIWhichFish.Visible = true;
 
                     break;
                 case 3:
-                    UIBase<UIHouseHunt>.Visible = true;
+                    UIHouseHunt.Visible = true;
 
                     break;
                 case 4:
-                    UIBase<UIQuackSnacks>.Visible = true;
+                    UIQuackSnacks.Visible = true;
 
                     break;
                 case 5:
-                    UIBase<UINightLight>.Visible = true;
+                    UINightLight.Visible = true;
 
                     break;
                 case 6:
-                    UIBase<UISoundsLikeFun>.Visible = true;
+                    UISoundsLikeFun.Visible = true;
 
                     break;
                 case 7:
-                    UIBase<UIRoundAndRound>.Visible = true;
+                    UIRoundAndRound.Visible = true;
 
                     break;
                 case 8:
-                    UIBase<UIPaintSplat>.Visible = true;
+                    UIPaintSplat.Visible = true;
 
                     break;
                 case 9:
-                    UIBase<UIShadowShapes>.Visible = true;
+                    UIShadowShapes.Visible = true;
 
                     break;
 
                 case 10: // Easy
-                    UIBase<UIMemoryGame>.Get.Play( UIMemoryGame.EMemoryLevel.Easy );
+                    UIMemoryGame.Get.Play( UIMemoryGame.EMemoryLevel.Easy );
                     break;
                 case 16: // Normal
-                    UIBase<UIMemoryGame>.Get.Play( UIMemoryGame.EMemoryLevel.Normal );
+                    UIMemoryGame.Get.Play( UIMemoryGame.EMemoryLevel.Normal );
                     break;
                 case 17: // Hard
-                    UIBase<UIMemoryGame>.Get.Play( UIMemoryGame.EMemoryLevel.Hard );
+                    UIMemoryGame.Get.Play( UIMemoryGame.EMemoryLevel.Hard );
                     break;
 
                 case 11: // Easy
-                    UIBase<UIPuzzle>.Get.Play( UIPuzzle.EPuzzleLevel.Easy );
+                    UIPuzzle.Get.Play( UIPuzzle.EPuzzleLevel.Easy );
                     break;
                 case 14: // Normal
-                    UIBase<UIPuzzle>.Get.Play( UIPuzzle.EPuzzleLevel.Normal );
+                    UIPuzzle.Get.Play( UIPuzzle.EPuzzleLevel.Normal );
                     break;
                 case 15: // Hard
-                    UIBase<UIPuzzle>.Get.Play( UIPuzzle.EPuzzleLevel.Hard );
+                    UIPuzzle.Get.Play( UIPuzzle.EPuzzleLevel.Hard );
                     break;
 
                 case 12:
-                    UIBase<UIFishSwish>.Visible = true;
+                    UIFishSwish.Visible = true;
                     break;
 
                 case 13:
-                    UIBase<UIQuacksApples>.Visible = true;
+                    UIQuacksApples.Visible = true;
                     break;
 
                 default:
@@ -494,7 +494,7 @@ public class UIGames : UIBase<UIGames>
                     break;
             }
 
-            UIBase<UILoading>.Visible = false;
+            UILoading.Visible = false;
 
             if( can_open )
             {
@@ -509,7 +509,7 @@ public class UIGames : UIBase<UIGames>
                     GameData.PlayingSecond = 0;
                 }
 
-                UIBase<UIGames>.Visible = false;
+                Visible = false;
             }
         }
     }
@@ -545,13 +545,13 @@ public class UIGames : UIBase<UIGames>
 
         // Resuming the last-played stage while a temp UI exists uses a short wait with no loading
         // screen; any other case shows the loading screen and waits 1.4 s.
-        if (Singleton<UI2D>.Get.TempUI != null && GameData.LastScene != null && GameData.LastScene.StageID == id)
+        if (UI2D.Get.TempUI != null && GameData.LastScene != null && GameData.LastScene.StageID == id)
         {
             StartCoroutine(WaitToggleChange(id, 0.2f));
         }
         else
         {
-            UIBase<UILoading>.Visible = true;
+            UILoading.Visible = true;
             StartCoroutine(WaitToggleChange(id, 1.4f));
         }
     }
@@ -561,8 +561,8 @@ public class UIGames : UIBase<UIGames>
 
     public void OnHome()
     {
-        UIBase<UIGames>.Visible = false;
-        UIBase<UIGameAndVideo>.Visible = true;
+        Visible = false;
+        UIGameAndVideo.Visible = true;
     }
 
     public void OnScale()
@@ -614,7 +614,7 @@ public class UIGames : UIBase<UIGames>
         // shop-product checks.
         if( SGU.GetChannelName().ToLower().Equals("mobilepoint") && mStageData.MobilePoint > 0 )
         {
-            UIBase<UIMessage>.Get.ShowMessage(
+            UIMessage.Get.ShowMessage(
                 TextConst.S(1124),
                  string.Format(TextConst.S(1039), mStageData.MobilePoint.ToString()+TextConst.S(1040), TextConst.S(mStageData.Title)),
                 useMobilePoint, null);
@@ -623,18 +623,18 @@ public class UIGames : UIBase<UIGames>
         {
             if( GameData.DShopData.ContainsKey(mStageData.ProductID) )
             {
-                UIBase<UIPay>.Get.ShowPay(mStageData);
+                UIPay.Get.ShowPay(mStageData);
             }
         }
         else
         {
             if( GameData.DShopData.ContainsKey(mStageData.ProductID) )
             {
-                UIBase<UIPay>.Get.ShowPay(mStageData);
+                UIPay.Get.ShowPay(mStageData);
             }
             else if (mStageData.Kind > 1)
             {
-                UIBase<UIPay>.Get.ShowPay(mStageData);
+                UIPay.Get.ShowPay(mStageData);
             }
         }
         
@@ -677,7 +677,7 @@ public class UIGames : UIBase<UIGames>
         else if (stageData.Silver > 0)
         {
             string question = string.Format(TextConst.S(1130), TextConst.S(stageData.Title));
-            UIBase<UIMessage>.Get.ShowMessage(TextConst.S(1124), question, hintSpendCoin, null, id, true);
+            UIMessage.Get.ShowMessage(TextConst.S(1124), question, hintSpendCoin, null, id, true);
         }
         // by quest
         else if( stageData.VideoOpen != null && !GameData.CheckVideoFlag(ref stageData.VideoOpen) )
@@ -698,7 +698,7 @@ public class UIGames : UIBase<UIGames>
             }
 
             string question = string.Format(TextConst.S(1123), video_title);
-            UIBase<UIMessage>.Get.ShowMessage(TextConst.S(1124), question);
+            UIMessage.Get.ShowMessage(TextConst.S(1124), question);
         }
         // by pay
         else
@@ -724,14 +724,14 @@ public class UIGames : UIBase<UIGames>
 
         if (GameData.GameRecord.Silver < stageData.Silver)
         {
-            UIBase<UIHint>.Get.ShowHint(TextConst.S(1129), EHint.Warn);
+            UIHint.Get.ShowHint(TextConst.S(1129), EHint.Warn);
             return;
         }
 
         string question = string.Format(TextConst.S(1126), stageData.Silver, TextConst.S(stageData.Title));
         TSpendCoin spendCoin = new TSpendCoin(id, 2, SetButtonLock);
-        UIBase<UIMessage>.Get.ShowMessage(TextConst.S(1124), question, 
-            ClassSingleton<TransactionMgr>.Get.AskBuyStage, null, spendCoin);
+        UIMessage.Get.ShowMessage(TextConst.S(1124), question, 
+            TransactionMgr.Get.AskBuyStage, null, spendCoin);
     }
 
     public void OnGold(int id)
@@ -739,15 +739,15 @@ public class UIGames : UIBase<UIGames>
         TStageData stageData = GameData.DStageData[id];
         if (GameData.GameRecord.Gold < stageData.Gold)
         {
-            UIBase<UIMessage>.Get.ShowMessage(TextConst.S(1127), TextConst.S(1128), 
-                UIBase<UIMenu>.Get.OnBuyGold, null);
+            UIMessage.Get.ShowMessage(TextConst.S(1127), TextConst.S(1128), 
+                UIMenu.Get.OnBuyGold, null);
             return;
         }
 
         string question = string.Format(TextConst.S(1125), stageData.Gold, TextConst.S(stageData.Title));
         TSpendCoin spendCoin = new TSpendCoin(id, 1, SetButtonLock);
-        UIBase<UIMessage>.Get.ShowMessage(TextConst.S(1124), question,
-            ClassSingleton<TransactionMgr>.Get.AskBuyStage, null, spendCoin);
+        UIMessage.Get.ShowMessage(TextConst.S(1124), question,
+            TransactionMgr.Get.AskBuyStage, null, spendCoin);
     }
 
     public void OnMoreInfo(int id)

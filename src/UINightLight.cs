@@ -16,7 +16,7 @@ public class UINightLight : UIGameBase<UINightLight>
     public void OnDanceEnd()
     {
         mComponent.TransformSuccessScene.gameObject.SetActive(false);
-        UIBase<UINext>.Get.SetNext(onNext, OnBack);
+        UINext.Get.SetNext(onNext, OnBack);
     }
 
     private void onNext()

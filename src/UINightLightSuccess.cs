@@ -9,7 +9,7 @@ public class UINightLightSuccess : MonoBehaviour {
 
     public void OnDanceEnd() {
 
-        UIBase<UINightLight>.Get.OnDanceEnd();
+        UINightLight.Get.OnDanceEnd();
     }
     //===================================================================================
 }

@@ -52,14 +52,14 @@ public class UIPaintSplat : UIBase<UIPaintSplat> {
     protected override void InitData() {
 
         StopVoicWhenHide = true;
-        Singleton<AudioMgr>.Get.PlayMusic("PaintSplat");
-        float time = Singleton<AudioMgr>.Get.PlayVoice("hiquack", "PaintSplat/");
+        AudioMgr.Get.PlayMusic("PaintSplat");
+        float time = AudioMgr.Get.PlayVoice("hiquack", "PaintSplat/");
         StartCoroutine(waitVoiceTap(time));
     }
     private IEnumerator waitVoiceTap(float sec) {
 
         yield return new WaitForSeconds(sec);
-        float time = Singleton<AudioMgr>.Get.PlayVoice("clicktube", "PaintSplat/");
+        float time = AudioMgr.Get.PlayVoice("clicktube", "PaintSplat/");
         // The goal appears once the second voice has played.
         StartCoroutine(waitGoalAnimation(time));
     }
@@ -69,15 +69,15 @@ public class UIPaintSplat : UIBase<UIPaintSplat> {
         mIntroEnd = true;
         // A new random goal is drawn on every (re)start.
         mGoal = Random.Range(0, GameData.PaintSplatGoal.Length);
-        Singleton<AudioMgr>.Get.PlayVoice("canyoumatch", "PaintSplat/");
+        AudioMgr.Get.PlayVoice("canyoumatch", "PaintSplat/");
         mComponent.ChirpGoal.gameObject.SetActive(true);
         mComponent.ChirpGoal.setSequence(GameData.PaintSplatGoal[mGoal].Sequence, true);
     }
     public void OnBack() {
 
-        Singleton<UI2D>.Get.TempUI = this;
+        UI2D.Get.TempUI = this;
         Visible = false;
-        UIBase<UIGames>.Visible = true;
+        UIGames.Visible = true;
     }
     public void OnRestart() {
 
@@ -271,7 +271,7 @@ public class UIPaintSplat : UIBase<UIPaintSplat> {
         // A third press on the same tube only plays the "empty" voice and leaves the count
         // unchanged.
         if (mPaintCount[index] >= 2) {
-            Singleton<AudioMgr>.Get.PlayVoice("tubeempty", "PaintSplat/");
+            AudioMgr.Get.PlayVoice("tubeempty", "PaintSplat/");
         }
         else {
             mPaintCount[index]++;
@@ -298,11 +298,11 @@ public class UIPaintSplat : UIBase<UIPaintSplat> {
         // The goal counts as matched only when the current counts equal one of the goal's two
         // accepted recipes.
         if (goalIndex == mGoal) {
-            Singleton<AudioMgr>.Get.PlayVoice("youmatched", "PaintSplat/");
+            AudioMgr.Get.PlayVoice("youmatched", "PaintSplat/");
         }
         else {
             // Random.Range with ints excludes the upper bound, so this picks one of woo1 to woo4.
-            Singleton<AudioMgr>.Get.PlaySound("woo" + Random.Range(1, 5), "PaintSplat/");
+            AudioMgr.Get.PlaySound("woo" + Random.Range(1, 5), "PaintSplat/");
         }
     }
     /// <summary>

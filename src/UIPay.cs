@@ -190,12 +190,12 @@ public class UIPay : UIBase<UIPay> {
         string key = mComponent.InputSerialNumber.value;
         if (String.IsNullOrEmpty(key)) {
 
-            UIBase<UIHint>.Get.ShowHint(TextConst.S(1158), EHint.Warn);
+            UIHint.Get.ShowHint(TextConst.S(1158), EHint.Warn);
             return;
         }
         if (key.Length != SERIAL_NUMBER) {
 
-            UIBase<UIHint>.Get.ShowHint(TextConst.S(1159), EHint.Warn);
+            UIHint.Get.ShowHint(TextConst.S(1159), EHint.Warn);
             return;
         }
 
@@ -209,7 +209,7 @@ public class UIPay : UIBase<UIPay> {
                 GameData.SendBuyProduct(string.Empty, string.Empty);
             }
             else {
-                UIBase<UIGames>.Get.buyProductSG();
+                UIGames.Get.buyProductSG();
             }
         }
         else if (mIndex == 2) {
@@ -239,20 +239,20 @@ public class UIPay : UIBase<UIPay> {
         form.AddField("OpenID", GameData.OpenID);
         form.AddField("Key", key);
 
-        Singleton<NetworkMgr>.Get.Command("followwechat", waitFollowWeChat, form);
+        NetworkMgr.Get.Command("followwechat", waitFollowWeChat, form);
     }
     private void waitFollowWeChat(bool ok, WWW www) {
 
         if (ok) {
 
             GameData.GameRecord = JsonConvertWrapper.DeserializeObject<TGameRecord>(www.text);
-            UIBase<UIGames>.Get.SetButtonLock();
+            UIGames.Get.SetButtonLock();
             Visible = false;
-            UIBase<UIHint>.Get.ShowHint(TextConst.S(1150), EHint.Normal);
+            UIHint.Get.ShowHint(TextConst.S(1150), EHint.Normal);
         }
         else if (www.text.Contains("Key error.")) {
 
-            UIBase<UIHint>.Get.ShowHint(TextConst.S(1157), EHint.Warn);
+            UIHint.Get.ShowHint(TextConst.S(1157), EHint.Warn);
         }
     }
     private string getPaymentChannel() {

@@ -87,7 +87,7 @@ public class UIPuzzle : UIGameBase<UIPuzzle>
         piece.IsTheLast = mPieces.TrueForAll(p => p == piece || isPlaced(p));
         if (!isDragging && piece.IsTheLast && isPlaced(piece))
         {
-            UIBase<UINext>.Get.SetNext(() => Play(mLevel), OnBack);
+            UINext.Get.SetNext(() => Play(mLevel), OnBack);
         }
     }
 

@@ -293,9 +293,9 @@ public class UIRoundAndRound : UIBase<UIRoundAndRound> {
 		switch (mGameStatus) {
 		case EGameStatus.Intro:
 			// Screen is hidden rather than destroyed; TempUI keeps a reference to it.
-			Singleton<UI2D>.Get.TempUI = this;
-			UIBase<UIRoundAndRound>.Visible = false;
-			UIBase<UIGames>.Visible = true;
+			UI2D.Get.TempUI = this;
+			Visible = false;
+			UIGames.Visible = true;
 			break;
 		default:
 			doIntro();

@@ -57,15 +57,15 @@ public class UISetting : UIBase<UISetting> {
 	}
 
 	public void OnMusic() {
-		Singleton<AudioMgr>.Get.Mute(EAudioType.Music, mComponent.ToggleAudios[0].value);
+		AudioMgr.Get.Mute(EAudioType.Music, mComponent.ToggleAudios[0].value);
 	}
 
 	public void OnSound() {
-		Singleton<AudioMgr>.Get.Mute(EAudioType.Sound, mComponent.ToggleAudios[1].value);
+		AudioMgr.Get.Mute(EAudioType.Sound, mComponent.ToggleAudios[1].value);
 	}
 
 	public void OnVoice() {
-		Singleton<AudioMgr>.Get.Mute(EAudioType.Voice, mComponent.ToggleAudios[2].value);
+		AudioMgr.Get.Mute(EAudioType.Voice, mComponent.ToggleAudios[2].value);
 	}
 
 	/// <summary>
@@ -85,22 +85,22 @@ public class UISetting : UIBase<UISetting> {
                 SGU.RunExtMethod("changeLanguage", GameData.Setting.LanguageValue);
                 InitDefaultText(gameObject);
                 // The menu is refreshed unconditionally; other screens only if currently visible.
-                UIBase<UIMenu>.Get.InitDefaultText(UIBase<UIMenu>.Get.gameObject);
-                if (UIBase<UILobby>.Visible) {
-                    UIBase<UILobby>.Get.InitDefaultText(UIBase<UILobby>.Get.gameObject);
+                UIMenu.Get.InitDefaultText(UIMenu.Get.gameObject);
+                if (UILobby.Visible) {
+                    UILobby.Get.InitDefaultText(UILobby.Get.gameObject);
                 }
-                if (UIBase<UIGames>.Visible) {
-                    UIBase<UIGames>.Get.InitDefaultText(UIBase<UIGames>.Get.gameObject);
+                if (UIGames.Visible) {
+                    UIGames.Get.InitDefaultText(UIGames.Get.gameObject);
                 }
-                if (UIBase<UITutorial>.Visible) {
-                    UIBase<UITutorial>.Get.InitDefaultText(UIBase<UITutorial>.Get.gameObject);
+                if (UITutorial.Visible) {
+                    UITutorial.Get.InitDefaultText(UITutorial.Get.gameObject);
                 }
-                if (UIBase<UIGameAndVideo>.Visible) {
-                    UIBase<UIGameAndVideo>.Get.InitDefaultText(UIBase<UIGameAndVideo>.Get.gameObject);
-                    UIBase<UIGameAndVideo>.Get.RefreshUI();
+                if (UIGameAndVideo.Visible) {
+                    UIGameAndVideo.Get.InitDefaultText(UIGameAndVideo.Get.gameObject);
+                    UIGameAndVideo.Get.RefreshUI();
                 }
                 // Queued voice lines are cleared since they were in the old language.
-                Singleton<AudioMgr>.Get.ClearVoice();
+                AudioMgr.Get.ClearVoice();
                 break;
             }
         }

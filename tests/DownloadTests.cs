@@ -14,7 +14,7 @@ public class DownloadTests
 {
     static DownloadMgr Mgr
     {
-        get { return Singleton<DownloadMgr>.Get; }
+        get { return DownloadMgr.Get; }
     }
 
     static Game open(int v1Bytes = 0)

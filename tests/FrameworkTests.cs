@@ -26,11 +26,11 @@ public class FrameworkTests
 
             UIPaintSplat.Visible = true;
             UIPaintSplat game = UIPaintSplat.Get;
-            Singleton<UI2D>.Get.TempUI = game;
+            UI2D.Get.TempUI = game;
             UIPaintSplat.Visible = false;
             Assert.False(UIPaintSplat.Visible);
             Assert.False(game == null);
-            Singleton<UI2D>.Get.ReleaseTempUI();
+            UI2D.Get.ReleaseTempUI();
             Assert.True(game == null);
 
             UIGames.Visible = true;

@@ -332,7 +332,7 @@ public class GamesScreenTests
         {
             Game.Tap("UIMenu/ButtonSetting", 0.5f);
             Assert.True(Game.Find("AudioMgr/GameSelect").GetComponent<AudioSource>().isPlaying);
-            Singleton<AudioMgr>.Get.PlaySoundLoop("woo1", "PaintSplat/");
+            AudioMgr.Get.PlaySoundLoop("woo1", "PaintSplat/");
             foreach (string t in new[] { "Music", "Sound", "Voice" })
             {
                 Game.Tap("UISetting/UIConfig/UIAudio/Toggle" + t);
@@ -358,11 +358,11 @@ public class GamesScreenTests
     {
         using (open())
         {
-            Singleton<AudioMgr>.Get.PlayVoice("tutorial1", "Tutorial/");
+            AudioMgr.Get.PlayVoice("tutorial1", "Tutorial/");
             Game.Tap("UIMenu/ButtonSetting", 0.5f);
             Game.Tap("UISetting/UIConfig/UILanguage/CN");
             Assert.Equal("跳跳乐", Game.Text(Big + "1/LabelName"));
-            Singleton<AudioMgr>.Get.PlayVoice("tutorial1", "Tutorial/");
+            AudioMgr.Get.PlayVoice("tutorial1", "Tutorial/");
             Assert.Equal(1, Game.Find("AudioMgr").GetComponentsInChildren<AudioSource>().Count(a => a.name == "tutorial1"));
         }
     }

@@ -19,7 +19,7 @@ public class MiniGameTests
     static void open(int id)
     {
         Game.Tap("UIGames/UITab/GridTab/Tab" + (GameData.DStageData[id].Kind - 1) + "/ToggleTab");
-        UIBase<UIGames>.Get.PlayGame(id);
+        UIGames.Get.PlayGame(id);
         Game.Run(1.5f);
     }
 
@@ -45,7 +45,7 @@ public class MiniGameTests
 
     static bool voice(string name)
     {
-        Transform source = Singleton<AudioMgr>.Get.transform.Find(name);
+        Transform source = AudioMgr.Get.transform.Find(name);
         return source != null && source.GetComponent<AudioSource>().isPlaying;
     }
 
@@ -68,7 +68,7 @@ public class MiniGameTests
     {
         using (play(8))
         {
-            UIPaintSplatComponent c = UIBase<UIPaintSplat>.Get.GetComponent<UIPaintSplatComponent>();
+            UIPaintSplatComponent c = UIPaintSplat.Get.GetComponent<UIPaintSplatComponent>();
             Assert.True(voice("hiquack"));
             Game.Tap("UIPaintSplat/TubeBlue");
             Assert.False(c.QuackJump.isPlaying());
@@ -97,8 +97,8 @@ public class MiniGameTests
             Assert.Equal("squirt1", c.Toothpastes[0].sequenceIndexToName(c.Toothpastes[0].getCurrentSequenceIndex()));
 
             Game.Tap("UIPaintSplat/ButtonBack");
-            Assert.True(UIBase<UIGames>.Visible);
-            Assert.Same(UIBase<UIPaintSplat>.Get, Singleton<UI2D>.Get.TempUI);
+            Assert.True(UIGames.Visible);
+            Assert.Same(UIPaintSplat.Get, UI2D.Get.TempUI);
         }
     }
 
@@ -108,7 +108,7 @@ public class MiniGameTests
         using (play(8))
         {
             Game.Run(3f);
-            UIPaintSplatComponent c = UIBase<UIPaintSplat>.Get.GetComponent<UIPaintSplatComponent>();
+            UIPaintSplatComponent c = UIPaintSplat.Get.GetComponent<UIPaintSplatComponent>();
             TPaintSplatGoal goal = shownGoal(c);
             Color colour = new Color32(goal.Color[0], goal.Color[1], goal.Color[2], 255);
             int[] done = { 0, 0, 0 };
@@ -146,8 +146,8 @@ public class MiniGameTests
             Assert.NotNull(GameObject.Find("UIRoundAndRound/GameGroup/Drop5"));
             Game.Back();
             Game.Back();
-            Assert.False(UIBase<UIRoundAndRound>.Visible);
-            Assert.True(UIBase<UIGames>.Visible);
+            Assert.False(UIRoundAndRound.Visible);
+            Assert.True(UIGames.Visible);
         }
     }
 
@@ -156,7 +156,7 @@ public class MiniGameTests
     {
         using (play(7))
         {
-            UIRoundAndRoundComponent c = UIBase<UIRoundAndRound>.Get.GetComponent<UIRoundAndRoundComponent>();
+            UIRoundAndRoundComponent c = UIRoundAndRound.Get.GetComponent<UIRoundAndRoundComponent>();
             foreach (string topic in new[] { "Dandelion", "Butterfly", "Sunflower", "Cherry" })
             {
                 Game.Tap("UIRoundAndRound/IntroGroup/" + topic, 1.1f);
@@ -176,7 +176,7 @@ public class MiniGameTests
 
     static DragDropPuzzle cell(int k)
     {
-        return UIBase<UIPuzzle>.Get.GetComponentsInChildren<DragDropPuzzle>().First(p => p.name == "PuzzleCell" + k);
+        return UIPuzzle.Get.GetComponentsInChildren<DragDropPuzzle>().First(p => p.name == "PuzzleCell" + k);
     }
 
     [Fact]
@@ -184,24 +184,24 @@ public class MiniGameTests
     {
         using (play(11))
         {
-            UIPuzzle puzzle = UIBase<UIPuzzle>.Get;
+            UIPuzzle puzzle = UIPuzzle.Get;
             for (int round = 0; round < 2; round++)
             {
                 Assert.Equal(4, Game.Find("UIPuzzle/Tray/ScrollView/Grid").transform.childCount);
                 for (int k = 0; k < 4; k++)
                 {
                     Assert.Equal(puzzle.DDS.DropScale, cell(k).transform.localScale.x);
-                    Assert.False(UIBase<UINext>.Visible);
+                    Assert.False(UINext.Visible);
                     drag(Tray + k, "UIPuzzle/Board/Prompt");
                     Assert.Same(Game.Find("UIPuzzle/Board").transform, cell(k).transform.parent);
                     Assert.Equal(cell(k).RightPos, cell(k).transform.localPosition);
                 }
                 Game.Run(0.2f);
                 Game.Tap(round == 0 ? "UINext/ButtonNext" : "UINext/ButtonClose");
-                Assert.False(UIBase<UINext>.Visible);
+                Assert.False(UINext.Visible);
             }
-            Assert.False(UIBase<UIPuzzle>.Visible);
-            Assert.True(UIBase<UIGames>.Visible);
+            Assert.False(UIPuzzle.Visible);
+            Assert.True(UIGames.Visible);
         }
     }
 
@@ -210,7 +210,7 @@ public class MiniGameTests
     {
         using (play(14))
         {
-            UIPuzzle puzzle = UIBase<UIPuzzle>.Get;
+            UIPuzzle puzzle = UIPuzzle.Get;
             Assert.Equal(9, Game.Find("UIPuzzle/Tray/ScrollView/Grid").transform.childCount);
             Game.Find(Tray + 1).SendMessage("OnDragStart");
             Assert.Equal(cell(1).RightPos, Game.Find("UIPuzzle/Board/Prompt").transform.localPosition);
@@ -254,15 +254,15 @@ public class MiniGameTests
             Game.Run(0.3f);
             Assert.Null(GameObject.Find("UINightLight/SuccessScene"));
             Game.Tap("UINext/ButtonNext");
-            Assert.False(UIBase<UINext>.Visible);
+            Assert.False(UINext.Visible);
             Game.Find("UINightLight/IntroGroup");
 
-            UIBase<UINightLight>.Visible = false;
-            UIBase<UINightLight>.Visible = true;
+            UINightLight.Visible = false;
+            UINightLight.Visible = true;
             Game.Find("UINightLight/SuccessScene/Dance").SendMessage("OnDanceEnd");
             Game.Tap("UINext/ButtonClose");
-            Assert.False(UIBase<UINightLight>.Visible);
-            Assert.True(UIBase<UIGames>.Visible);
+            Assert.False(UINightLight.Visible);
+            Assert.True(UIGames.Visible);
         }
     }
 
@@ -279,7 +279,7 @@ public class MiniGameTests
                 foreach (bool key in new[] { false, true })
                 {
                     open(id);
-                    Assert.False(UIBase<UIGames>.Visible);
+                    Assert.False(UIGames.Visible);
                     Game.Find(Screens[id]);
                     if (Screens[id] == "UIMemoryGame")
                     {
@@ -298,7 +298,7 @@ public class MiniGameTests
                         Game.Tap(Screens[id] + "/ButtonBack");
                     }
                     Assert.Null(GameObject.Find(Screens[id]));
-                    Assert.True(UIBase<UIGames>.Visible);
+                    Assert.True(UIGames.Visible);
                 }
             }
         }
