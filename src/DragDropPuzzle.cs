@@ -49,7 +49,7 @@ public class DragDropPuzzle : UIDragDropItem {
             return;
         }
 
-        UIPuzzle.Get.OnMovePuzzleGroup((Vector3)delta, this);
+        UIPuzzle.Get.OnMovePuzzleGroup(delta, this);
     }
     protected override void OnDragDropRelease(GameObject surface) {
 

@@ -662,7 +662,7 @@ public class LobbyStart : MonoBehaviour, SGUCallbackEntity
 
             if (UIGames.Visible)
             {
-                UIGames.Get.onEachProduct(product.ProductID, product.ProductName.ToString(), product.Price.ToString());
+                UIGames.Get.onEachProduct(product.ProductID, product.ProductName, product.Price);
             }
 
         }else

@@ -39,7 +39,7 @@ public class UIFishSwish_QuackSwimming : MonoBehaviour
 	/// </summary>
 	public void SetBalloons(int quality)
 	{
-		int num = (int)quality;
+		int num = quality;
 		if (num <= 0) {
 			num = 1;
 		} else if (num > 5) {

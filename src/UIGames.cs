@@ -74,27 +74,25 @@ public class UIGames : UIBase<UIGames>
         mComponent.ButtonScale.SetCallback(OnScale);
 
         mGameFramePrefab = Resources.Load(PATH_SUB_BIGFRAME) as GameObject;
-        GameObject mGameCellPrefab = Resources.Load(PATH_SUB_BIGCELL) as GameObject;
-        GameObject mTabToggle = Resources.Load(SUB_STAGETAB) as GameObject;
+        GameObject gameCellPrefab = Resources.Load(PATH_SUB_BIGCELL) as GameObject;
+        GameObject tabPrefab = Resources.Load(SUB_STAGETAB) as GameObject;
 
         mTabList = new List<SeasonTab>();
         for (int i = 0; i < GameData.StageTabeData.Length; i++)
         {
-            GameObject go = GameObject.Instantiate(mTabToggle);
+            GameObject go = GameObject.Instantiate(tabPrefab);
             go.name = "Tab" + i;
             go.transform.SetParent(mComponent.GridTab.transform);
             go.transform.localScale = Vector3.one;
 
             SeasonTab tab = go.GetComponent<SeasonTab>();
-            tab.LabelName.text = GameData.StageTabeData[i].Name.ToString();
+            tab.LabelName.text = GameData.StageTabeData[i].Name;
 
-            // Copies the loop index so each tab callback gets its own value.
-            int k = i;
-            tab.ToggleTab.SetCallback(this, "OnTab", k);
+            tab.ToggleTab.SetCallback(this, "OnTab", i);
             mTabList.Add(tab);
         }
 
-        GameObject cell = GameObject.Instantiate(mGameCellPrefab);
+        GameObject cell = GameObject.Instantiate(gameCellPrefab);
         cell.transform.SetParent(mComponent.ScrollViewSmall.transform);
         mGameSmallFrams = cell.GetComponent<UIGamesBigCell>().CreateGameFrames(MAX_CELL_GAMES);
 
@@ -245,7 +243,7 @@ public class UIGames : UIBase<UIGames>
                 mGameBigFrams[i].gameObject.SetActive(true);
             }
 
-            int creatFrameCount = Mathf.FloorToInt((float)(nowStageDataCount - mGameBigFrams.Count));
+            int creatFrameCount = nowStageDataCount - mGameBigFrams.Count;
             for (int i = 0; i < creatFrameCount; i++)
             {
                 GameObject newFrame = GameObject.Instantiate(mGameFramePrefab);

@@ -29,7 +29,7 @@ public class UIGamesBigCell : MonoBehaviour
             // Fills down a column first: i = 4 gives row 1, column 1, at (StartPoint.x +
             // FrameWidth, StartPoint.y - FrameHeight).
             int heightPos = i % MAX_HIGHT;
-            int widthPos = Mathf.FloorToInt(i / MAX_HIGHT);
+            int widthPos = i / MAX_HIGHT;
          
             newFrame.transform.localPosition = new Vector3(StartPoint.x + widthPos * FrameWidth, StartPoint.y - heightPos * FrameHeight);
 

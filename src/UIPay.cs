@@ -4,9 +4,6 @@ using Newtonsoft.Json;
 using System.Collections.Generic;
 using System;
 
-#if PLATFORM_ANDROID
-#endif
-
 public class UIPay : UIBase<UIPay> { 
 
     // 產生序號碼
@@ -26,8 +23,7 @@ public class UIPay : UIBase<UIPay> {
         mComponent.ButtonOK.SetCallback(OnOk);
         mComponent.ButtonCancel.SetCallback(OnCancel);
         for (int i = 0; i < mComponent.ToggleProducts.Length; i++) {
-            int j = i;
-            mComponent.ToggleProducts[i].GetComponent<UIButton>().SetCallback(this, "OnProduct", j);
+            mComponent.ToggleProducts[i].GetComponent<UIButton>().SetCallback(this, "OnProduct", i);
         }
         
         if (GameData.IsChinaVersion) {
@@ -53,8 +49,8 @@ public class UIPay : UIBase<UIPay> {
                 }
 
                 if (products.Count > 0) {
-                    string producstIDs = JsonConvert.SerializeObject(products.ToArray());
-                    Debug.Log(producstIDs);
+                    string productIDs = JsonConvert.SerializeObject(products.ToArray());
+                    Debug.Log(productIDs);
                 }
             }
         }
